@@ -57,20 +57,20 @@ public class GlobalObject : MonoBehaviour {
 	/// <summary>
 	/// Returns null until Awake has set the instance, so callers must check the result.
 	/// </summary>
-	public static WELRARIOCoroutine StartWELRARIOCoroutine(IEnumerator routine)
+	public static SGFCoroutine StartWELRARIOCoroutine(IEnumerator routine)
 	{
 		if( instance != null )
 		{
-			WELRARIOCoroutine coroutine = new WELRARIOCoroutine(routine);
+			SGFCoroutine coroutine = new SGFCoroutine(routine);
 			coroutine.Coroutine = instance.StartCoroutine(coroutine.Run());
 			return coroutine;
 		}
 		return null;
 	}
 
-	public static WELRARIOCoroutine<T> StartWELRARIOCoroutine<T>(IEnumerator routine)
+	public static SGFCoroutine<T> StartWELRARIOCoroutine<T>(IEnumerator routine)
 	{
-		WELRARIOCoroutine<T> coroutine = new WELRARIOCoroutine<T>(routine);
+		SGFCoroutine<T> coroutine = new SGFCoroutine<T>(routine);
 		coroutine.Coroutine = instance.StartCoroutine(coroutine.Run());
 		return coroutine;
 	}

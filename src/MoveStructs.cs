@@ -7,4 +7,4 @@ internal enum StuntName { Rotate, Tuck, Twist, Stretch, WideLegs, TuckFlip, Twis
 /// <summary>
 /// None comes first, so it is the default for an unset MoveType.
 /// </summary>
-internal enum MoveType { None, Standard, Advance }
+internal enum MoveType { None, Standard, Advance, Base }

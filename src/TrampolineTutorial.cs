@@ -66,7 +66,7 @@ public class TrampolineTutorial : MonoBehaviour
 			ShowJumpHand();
 		}
 		
-		if(Game.isTutorialOn == 1 && Game.gameType != Game.GameType.Flight)
+		if(Game.isTutorialOn == 1 && Game.gameType != Game.GameType.Trampoline)
 		{
 			RhythmicMediaPlayer.instance.TutorialIsOn();
 		}

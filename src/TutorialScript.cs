@@ -37,7 +37,7 @@ public class TutorialScript : MonoBehaviour
 	{
 		// The tutorial turns on only for the first play of each event, tracked by each event's own
 		// tutorialPlayed flag.
-		if(Game.gameType == Game.GameType.QuarterMile && GameVaultStats.tutorialPlayed == 0)
+		if(Game.gameType == Game.GameType.Vault && GameVaultStats.tutorialPlayed == 0)
 		{
 			Game.isTutorialOn = 1;
 		}
@@ -54,7 +54,7 @@ public class TutorialScript : MonoBehaviour
 		
 		if(Game.isTutorialOn==1)
 		{
-			if((Game.gameType == Game.GameType.QuarterMile) || (Game.gameType == Game.GameType.BeamBalance))
+			if((Game.gameType == Game.GameType.Vault) || (Game.gameType == Game.GameType.BeamBalance))
 				instructionText.text = "Keep tapping the run \nbutton to run faster!";
 		}
 		else
@@ -92,8 +92,8 @@ public class TutorialScript : MonoBehaviour
 			tutorialText.transform.localScale = new Vector3(0f, 0f, 0f);
 		}
 
-		// QuarterMile is left out here; the other tutorial events also notify the media player.
-		if(Game.isTutorialOn==1 && Game.gameType!=Game.GameType.QuarterMile)
+		// Vault is left out here; the other tutorial events also notify the media player.
+		if(Game.isTutorialOn==1 && Game.gameType!=Game.GameType.Vault)
 		{
 			RhythmicMediaPlayer.instance.TutorialIsOn();
 		}
@@ -144,7 +144,7 @@ public class TutorialScript : MonoBehaviour
 		instructionText.transform.parent.localPosition = new Vector3(2f,1.4f,0f);
 		swipeUpArrowSign.transform.eulerAngles = new Vector3(0f,0f,10f);
 		
-		if(Game.gameType == Game.GameType.QuarterMile)
+		if(Game.gameType == Game.GameType.Vault)
 		{
 			instructionBack.gameObject.SetActive(true);
 			swipeUpArrowSign.gameObject.SetActive(true);
@@ -169,7 +169,7 @@ public class TutorialScript : MonoBehaviour
 		if(Game.isTutorialOn == 0)
 			return;
 		
-		if(Game.gameType == Game.GameType.QuarterMile)
+		if(Game.gameType == Game.GameType.Vault)
 		{
 			// Swipes before leaving the saddle are ignored, so the tutorial stays frozen until a
 			// real airborne swipe.
@@ -216,7 +216,7 @@ public class TutorialScript : MonoBehaviour
 		
 		instructionText.transform.parent.localPosition = new Vector3(-2.7f,-0.4f,0f);
 		
-		if(Game.gameType == Game.GameType.QuarterMile)
+		if(Game.gameType == Game.GameType.Vault)
 		{
 			instructionText.text = "Tap one of the jump \nbuttons when in green \njump zone to jump !";
 		}

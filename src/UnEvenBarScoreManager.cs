@@ -108,8 +108,8 @@ public class UnEvenBarScoreManager : MonoBehaviour
 		}
 		
 		// The very first trick earns no connection value when lastMoveType still holds
-		// MoveType.NULL.
-		if (lastMoveType == MoveType.NULL)
+		// MoveType.None.
+		if (lastMoveType == MoveType.None)
 			consecutivityValue = 0;
 		
 		lastMoveType = thisMoveType;

@@ -16,7 +16,7 @@ public class VaultGameController : MonoBehaviour {
 		Game.gameState = Game.GameState.Playing;
 		
 		// In kids mode landing is automatic, so the land button is disabled and hidden.
-		if( (Game.gameType==Game.GameType.QuarterMile) && GameVaultStats.kidsMode == 1 && Game.isKidsModeOn )
+		if( (Game.gameType==Game.GameType.Vault) && GameVaultStats.kidsMode == 1 && Game.isKidsModeOn )
 		{
 			SpringBoardGUI.instance.landButton.controlIsEnabled = false;
 			SpringBoardGUI.instance.landButton.gameObject.GetComponent<MeshRenderer>().enabled = false;

@@ -1,0 +1,168 @@
+// The start program: plays the engine's part. It builds each scene in code, runs fixed frames and feeds scripted input.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+
+public static class Program
+{
+	static GameObject pressed;
+
+	public static int Main(string[] args)
+	{
+		Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+		string data = Path.Combine(Directory.GetCurrentDirectory(), "data"), script = null;
+		for (int i = 0; i < args.Length; i++)
+		{
+			if (args[i] == "--data" && i + 1 < args.Length) data = args[++i];
+			else script = args[i];
+		}
+		Directory.CreateDirectory(data);
+		Application.persistentDataPath = Path.GetFullPath(data);
+		Scenes.Register();
+		Engine.LoadScene("Boot");
+		Console.WriteLine("[launch] LaunchCount " + PlayerPrefs.GetInt("LaunchCount"));
+		var input = script == null ? Console.In : new StreamReader(script);
+		string line;
+		while ((line = input.ReadLine()) != null)
+		{
+			line = line.Trim();
+			if (line == "" || line.StartsWith("#")) continue;
+			Console.WriteLine("> " + line);
+			try { Run(Split(line)); }
+			catch (Exception ex) { Console.WriteLine("! " + ex.Message); }
+		}
+		Engine.Quit();
+		return 0;
+	}
+
+	static string[] Split(string line)
+	{
+		var parts = new List<string>();
+		var cur = "";
+		bool quoted = false;
+		foreach (var c in line)
+		{
+			if (c == '"') quoted = !quoted;
+			else if (c == ' ' && !quoted) { if (cur != "") parts.Add(cur); cur = ""; }
+			else cur += c;
+		}
+		if (cur != "") parts.Add(cur);
+		return parts.ToArray();
+	}
+
+	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	public static void Wait(float seconds)
+	{
+		for (int n = Mathf.RoundToInt(seconds / Engine.FrameTime); n > 0; n--) Engine.Frame();
+	}
+
+	static void Run(string[] c)
+	{
+		switch (c[0])
+		{
+			case "wait": Wait(F(c[1])); break;
+			case "tap": Tap(Find(c[1])); break;
+			case "down": Down(Find(c[1]), c.Length > 3 ? new Vector3(F(c[2]), F(c[3])) : (Vector3?)null); break;
+			case "up": Up(Find(c[1]), c.Length > 3 ? new Vector3(F(c[2]), F(c[3])) : (Vector3?)null); break;
+			case "swipe":
+				var target = Find(c[1]);
+				Down(target, new Vector3(F(c[2]), F(c[3])));
+				Wait(c.Length > 6 ? F(c[6]) : 0.1f);
+				Up(target, new Vector3(F(c[4]), F(c[5])));
+				break;
+			case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), c[1])); Engine.Frame(); break;
+			case "tilt": Input.acceleration = new Vector3(F(c[1]), Input.acceleration.y, Input.acceleration.z); break;
+			case "alert":
+				if (!Prime31.EtceteraAndroid.Answer(c[1])) Console.WriteLine("! no open alert with button " + c[1]);
+				break;
+			case "load": Application.LoadLevel(c[1]); Engine.Frame(); break;
+			case "show": Show(); break;
+			default: Console.WriteLine("! unknown command " + c[0]); break;
+		}
+	}
+
+	/// <summary>An active object by name, or by a path "A/B" whose last parts name it and its parents.</summary>
+	public static GameObject Find(string name)
+	{
+		var parts = name.Split('/');
+		foreach (var go in Engine.Live())
+		{
+			var t = go.transform;
+			bool ok = true;
+			for (int i = parts.Length - 1; i >= 0 && ok; i--, t = t == null ? null : t.parent)
+				ok = t != null && t.name == parts[i];
+			if (ok) return go;
+		}
+		throw new Exception("no active object named " + name);
+	}
+
+	/// <summary>Where an object shows on screen, through the first camera that has it in view.</summary>
+	public static Vector3 ScreenPoint(GameObject go)
+	{
+		var cams = Engine.Live().Select(g => g.GetComponent<Camera>()).Where(cam => cam != null).OrderBy(cam => cam.tag == "MainCamera" ? 0 : 1).ToList();
+		Vector3 first = Vector3.zero;
+		foreach (var cam in cams)
+		{
+			var p = cam.WorldToScreenPoint(go.transform.position);
+			if (cam == cams[0]) first = p;
+			if (p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height) return new Vector3(p.x, p.y, 0);
+		}
+		return new Vector3(first.x, first.y, 0);
+	}
+
+	static void Down(GameObject go, Vector3? at)
+	{
+		Input.mousePosition = at ?? ScreenPoint(go);
+		pressed = go;
+		Engine.SendToObject(go, "OnMouseDown");
+	}
+
+	static void Up(GameObject go, Vector3? at)
+	{
+		Input.mousePosition = at ?? ScreenPoint(go);
+		var was = pressed ?? go;
+		pressed = null;
+		Engine.SendToObject(was, "OnMouseUp");
+		if (was == go) Engine.SendToObject(go, "OnMouseUpAsButton");
+	}
+
+	static void Tap(GameObject go)
+	{
+		if (go.GetComponent<Collider>() != null)
+		{
+			Down(go, null);
+			Engine.Frame();
+			Up(go, null);
+		}
+		var button = go.GetComponent<UIButton>();
+		if (button != null && !button.Tap()) Console.WriteLine("(" + go.name + " did not respond)");
+	}
+
+	static void Show()
+	{
+		Console.WriteLine("scene: " + Application.loadedLevelName);
+		foreach (var go in Engine.Live())
+		{
+			var text = go.GetComponent<TextMesh>();
+			if (text != null && text.text != "" && (go.renderer == null || go.renderer.enabled)) Console.WriteLine("  text   " + go.name + ": " + text.text.Replace("\n", " "));
+		}
+		foreach (var go in Engine.Live())
+		{
+			var b = go.GetComponent<UIButton>();
+			var p = ScreenPoint(go);
+			var scale = go.transform.lossyScale;
+			if (p.x < 0 || p.x > Screen.width || p.y < 0 || p.y > Screen.height || scale.x == 0 || scale.y == 0) continue;
+			if (b != null)
+				Console.WriteLine("  button " + go.name + " [" + b.controlState + (b.controlIsEnabled ? "" : ", off") + (b is UIStateToggleBtn tb ? ", state " + tb.StateNum : "") + "] at " + (int)p.x + " " + (int)p.y);
+			else if (go.GetComponent<Collider>() != null && go.GetComponent<Collider>().enabled)
+				Console.WriteLine("  object " + go.name + " at " + (int)p.x + " " + (int)p.y);
+		}
+		var alert = Prime31.EtceteraAndroid.OpenAlert;
+		if (alert != null) Console.WriteLine("  alert  [" + string.Join("] [", alert) + "]");
+	}
+}
