@@ -4,6 +4,12 @@ public class BuyAllScript : MonoBehaviour
 {
 	public GameObject unlockAllButton;
 	
+	void Awake ()
+	{
+		// The store reads this button once everything is unlocked.
+		StoreScript.BuyAllButton = unlockAllButton;
+	}
+	
 	/// <summary>
 	/// Gives a click bounce, then starts the unlock-all purchase with no developer payload.
 	/// </summary>

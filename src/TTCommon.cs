@@ -552,4 +552,13 @@ public class TTCommon : MonoBehaviour
 			Invoke("CheckAdsRemoval", 1.0f);
 		}
 	}
+
+	private void CheckAdsRemoval()
+	{
+		// Any completed purchase removes the ads: the flag is saved and the banner hidden.
+		PlayerPrefs.SetInt(kHasPurchasedAdsRemoval, 1);
+		PlayerPrefs.Save();
+
+		HideBannerAds();
+	}
 }

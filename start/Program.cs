@@ -13,30 +13,39 @@ public static class Program
 
 	public static int Main(string[] args)
 	{
-		Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 		string data = Path.Combine(Directory.GetCurrentDirectory(), "data"), script = null;
 		for (int i = 0; i < args.Length; i++)
 		{
 			if (args[i] == "--data" && i + 1 < args.Length) data = args[++i];
 			else script = args[i];
 		}
+		Boot(data);
+		var input = script == null ? Console.In : new StreamReader(script);
+		string line;
+		while ((line = input.ReadLine()) != null) Execute(line);
+		Engine.Quit();
+		return 0;
+	}
+
+	/// <summary>Starts the player on a data folder and loads the boot scene.</summary>
+	public static void Boot(string data)
+	{
+		Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 		Directory.CreateDirectory(data);
 		Application.persistentDataPath = Path.GetFullPath(data);
 		Scenes.Register();
 		Engine.LoadScene("Boot");
 		Console.WriteLine("[launch] LaunchCount " + PlayerPrefs.GetInt("LaunchCount"));
-		var input = script == null ? Console.In : new StreamReader(script);
-		string line;
-		while ((line = input.ReadLine()) != null)
-		{
-			line = line.Trim();
-			if (line == "" || line.StartsWith("#")) continue;
-			Console.WriteLine("> " + line);
-			try { Run(Split(line)); }
-			catch (Exception ex) { Console.WriteLine("! " + ex.Message); }
-		}
-		Engine.Quit();
-		return 0;
+	}
+
+	/// <summary>One line of the script.</summary>
+	public static void Execute(string line)
+	{
+		line = line.Trim();
+		if (line == "" || line.StartsWith("#")) return;
+		Console.WriteLine("> " + line);
+		try { Run(Split(line)); }
+		catch (Exception ex) { Console.WriteLine("! " + ex.Message); }
 	}
 
 	static string[] Split(string line)
@@ -149,6 +158,8 @@ public static class Program
 		foreach (var go in Engine.Live())
 		{
 			var text = go.GetComponent<TextMesh>();
+			var at = ScreenPoint(go);
+			if (at.x < 0 || at.x > Screen.width || at.y < 0 || at.y > Screen.height) continue;
 			if (text != null && text.text != "" && (go.renderer == null || go.renderer.enabled)) Console.WriteLine("  text   " + go.name + ": " + text.text.Replace("\n", " "));
 		}
 		foreach (var go in Engine.Live())
@@ -156,7 +167,7 @@ public static class Program
 			var b = go.GetComponent<UIButton>();
 			var p = ScreenPoint(go);
 			var scale = go.transform.lossyScale;
-			if (p.x < 0 || p.x > Screen.width || p.y < 0 || p.y > Screen.height || scale.x == 0 || scale.y == 0) continue;
+			if (p.x < 0 || p.x > Screen.width || p.y < 0 || p.y > Screen.height || scale.x == 0 || scale.y == 0 || (go.renderer != null && !go.renderer.enabled)) continue;
 			if (b != null)
 				Console.WriteLine("  button " + go.name + " [" + b.controlState + (b.controlIsEnabled ? "" : ", off") + (b is UIStateToggleBtn tb ? ", state " + tb.StateNum : "") + "] at " + (int)p.x + " " + (int)p.y);
 			else if (go.GetComponent<Collider>() != null && go.GetComponent<Collider>().enabled)

@@ -11,6 +11,6 @@ public class BootTests
 		Assert.Contains("[store] started", run.Output);
 		Assert.Contains("[scene] Main Menu", run.Output);
 		Assert.True(File.Exists(Path.Combine(run.Data, "PKeyData.bin")));
-		Assert.Contains("[launch] LaunchCount 2", run.Play("wait 1").Output);
+		Assert.Contains("[launch] LaunchCount 2", run.Relaunch().Play("wait 1").Output);
 	}
 }

@@ -1,36 +1,56 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Runs the start program on a script, as a person would from the README, and keeps what it printed.</summary>
+/// <summary>
+/// The start program in an application domain of its own, so each run has the fresh statics of a new
+/// process; a run on the same data folder goes on from the last, as the README's command does.
+/// </summary>
 public class Run
 {
-	public readonly string Data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+	public readonly string Data;
 	public string Output { get; private set; }
+	Session session;
 
+	public Run(string data = null)
+	{
+		Data = data ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+	}
+
+	/// <summary>Boots (once per run) and plays the script's lines.</summary>
 	public Run Play(params string[] script)
 	{
-		var file = Path.GetTempFileName();
-		File.WriteAllLines(file, script);
-		var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Start.exe");
-		var info = new ProcessStartInfo("mono", "\"" + exe + "\" --data \"" + Data + "\" \"" + file + "\"")
+		if (session == null)
 		{
-			UseShellExecute = false,
-			RedirectStandardOutput = true,
-		};
-		using (var p = Process.Start(info))
-		{
-			Output = p.StandardOutput.ReadToEnd();
-			p.WaitForExit();
+			var domain = AppDomain.CreateDomain("game", null, AppDomain.CurrentDomain.SetupInformation);
+			session = (Session)domain.CreateInstanceAndUnwrap(typeof(Session).Assembly.FullName, typeof(Session).FullName);
+			session.Boot(Data);
 		}
-		File.Delete(file);
+		session.Play(script);
+		Output = session.Output;
 		return this;
 	}
 
-	public string Prefs { get { var f = Path.Combine(Data, "PlayerPrefs.txt"); return File.Exists(f) ? File.ReadAllText(f) : ""; } }
+	/// <summary>Ends this run as the player quits, and boots a new one on the same data.</summary>
+	public Run Relaunch()
+	{
+		session.Quit();
+		return new Run(Data);
+	}
+
+	/// <summary>The test's own call: the store completes a purchase, as only a paid store would.</summary>
+	public Run Buy(string id)
+	{
+		session.Buy(id);
+		return this;
+	}
+
+	/// <summary>Evaluates a capture-free expression inside the game's domain, where its statics live.</summary>
+	public T Get<T>(Func<T> read) { return (T)session.Eval(read); }
+
+	public string Prefs { get { session.Save(); var f = Path.Combine(Data, "PlayerPrefs.txt"); return File.Exists(f) ? File.ReadAllText(f) : ""; } }
 
 	/// <summary>The output after the last line that is exactly this command.</summary>
 	public string After(string command)
@@ -38,4 +58,22 @@ public class Run
 		int i = Output.LastIndexOf("> " + command + "\n", StringComparison.Ordinal);
 		return i < 0 ? "" : Output.Substring(i);
 	}
+}
+
+public class Session : MarshalByRefObject
+{
+	readonly StringWriter output = new StringWriter();
+	public string Output { get { return output.ToString(); } }
+
+	public void Boot(string data)
+	{
+		Console.SetOut(output);
+		Program.Boot(data);
+	}
+	public void Play(string[] lines) { foreach (var line in lines) Program.Execute(line); }
+	public void Buy(string id) { Unibiller.CompletePurchaseForTest(id); }
+	public void Save() { UnityEngine.PlayerPrefs.Save(); }
+	public void Quit() { UnityEngine.Engine.Quit(); }
+
+	public object Eval(Delegate read) { return read.DynamicInvoke(); }
 }

@@ -23,7 +23,7 @@ public class iTween : MonoBehaviour
 	Kind kind;
 	Vector3 from, to;
 	float time, delay, elapsed;
-	bool started, stopped;
+	bool begun, stopped;
 	EaseType ease;
 	LoopType loop;
 	string oncomplete;
@@ -87,7 +87,7 @@ public class iTween : MonoBehaviour
 		{
 			tw.to = here; tw.from = target;
 			tw.Apply(0f);
-			tw.started = true;
+			tw.begun = true;
 		}
 		else tw.to = target;
 	}
@@ -130,9 +130,9 @@ public class iTween : MonoBehaviour
 	{
 		if (stopped) return;
 		if (delay > 0) { delay -= Time.deltaTime; if (delay > 0) return; }
-		if (!started)
+		if (!begun)
 		{
-			started = true;
+			begun = true;
 			from = kind == Kind.Move ? transform.position : kind == Kind.Rotate ? transform.eulerAngles : transform.localScale;
 		}
 		elapsed += Time.deltaTime;

@@ -1,0 +1,90 @@
+using Xunit;
+
+public class MenuTests
+{
+	const string Id = "com.selterex.elitegym.";
+
+	static Run Menu() { return new Run().Play("wait 1"); }
+
+	[Fact]
+	public void FirstBootAsksForTheSessionAdAndRestoresOnce()
+	{
+		var run = Menu();
+		Assert.Contains("[ads] location sessionStart: no ad", run.Output);
+		Assert.Contains("[store] restore asked: nothing owned", run.Output);
+		Assert.Contains("First%20Boot\t1", run.Prefs);
+		Assert.False(run.Get(() => UIManager.instance.blockInput));
+		Assert.DoesNotContain("restore asked", run.Relaunch().Play("wait 1").Output);
+	}
+
+	[Fact]
+	public void LockedContentAsksTheStoreAndUnlocksNothing()
+	{
+		var run = Menu().Play("tap \"Unlock All Button\"", "tap \"Play Button\"", "wait 1.5", "tap \"Player 3\"", "tap \"Unlock All Players\"",
+			"tap \"Player 0\"", "wait 1", "tap Vault", "wait 1", "tap \"Kids Mode\"", "tap \"Awesome Moves\"", "wait 0.6",
+			"tap \"Mode Back\"", "wait 0.5", "tap Floor", "wait 1", "tap Endless", "wait 0.6");
+		foreach (var item in new[] { "buyall", "allpeople", "allpeople", "vkids", "advvault", "endlessfloor" })
+			Assert.Contains("[store] purchase asked: " + Id + item + " $0.99 -> not paid", run.Output);
+		Assert.Equal(0, run.Get(() => Game.playerIAP));
+		Assert.Equal(0, run.Get(() => GameVaultStats.kidsMode));
+		Assert.False(run.Get(() => Game.isEndlessModeOn));
+		Assert.Equal("Main Menu", run.Get(() => UnityEngine.Application.loadedLevelName));
+	}
+
+	[Fact]
+	public void StoreTabsBuildTheirRowsAndEachRowAsksForItsItem()
+	{
+		var run = Menu().Play("tap \"Shop Button\"", "wait 1", "tap \"Floor Tab\"", "wait 0.5", "show",
+			"tap \"Store Row 1\"", "tap Next", "wait 1", "tap \"Buy All\"", "tap \"Store Back\"", "wait 0.5", "show");
+		var floor = run.Output.Substring(run.Output.IndexOf("> show"));
+		Assert.Contains("Store Row 3", floor);
+		Assert.DoesNotContain("Store Row 4", floor);
+		Assert.Contains("button Floor Tab [DISABLED]", floor);
+		Assert.Contains("purchase asked: " + Id + "perfectstop", run.Output);
+		Assert.Contains("purchase asked: " + Id + "buyall", run.Output);
+		Assert.Contains("Play Button", run.After("show"));
+	}
+
+	[Fact]
+	public void SettingsTogglesFlipAndSaveSoundAndMusic()
+	{
+		var run = Menu().Play("tap \"Settings Button\"", "wait 0.5", "tap Sound", "tap Music", "wait 0.1", "show");
+		Assert.Contains("Sound Text: Sound Off", run.After("show"));
+		Assert.Contains("Music Text: Music Off", run.After("show"));
+		Assert.Contains("button Sound [NORMAL, state 1]", run.After("show"));
+		Assert.Contains("Sound%20Status\t0", run.Prefs);
+		Assert.Contains("Music%20Status\t0", run.Prefs);
+		Assert.Contains("Sound Text: Sound On", run.Play("tap Sound", "wait 0.1", "show").After("show"));
+	}
+
+	[Fact]
+	public void PrivacyOpensTheAddressAndTestModeReloadsWithTheResetContainer()
+	{
+		var run = Menu().Play("tap \"Privacy Button\"", "tap \"More Games (Selterex)\"", "tap \"Test Mode Button\"", "wait 1", "show");
+		Assert.Contains("[open url] http", run.Output);
+		Assert.False(run.Get(() => Game.isReadyForAppStore));
+		Assert.Contains("button Test Mode Button", run.After("show"));
+	}
+
+	[Fact]
+	public void APurchaseSetsItsFlagAndRefreshesTheOpenScreens()
+	{
+		var run = Menu().Play("tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap Trampoline", "wait 1");
+		run.Buy(Id + "endlesstramp");
+		Assert.Contains("Tramp%20Endless%20Mode\t1", run.Prefs);
+		Assert.DoesNotContain("Mode Lock", run.Play("show").After("show"));
+		run.Play("wait 1.1");
+		Assert.Equal(1, run.Get(() => UnityEngine.PlayerPrefs.GetInt("Ads IAP Done")));
+	}
+
+	[Fact]
+	public void BuyingEverythingHidesTheUnlockButtonsAndKeepsTheStoreWorking()
+	{
+		var run = Menu().Play("tap \"Shop Button\"", "wait 1");
+		run.Buy(Id + "buyall");
+		run.Play("show", "tap \"Vault Tab\"", "wait 0.5");
+		Assert.DoesNotContain("Buy All", run.After("show"));
+		Assert.DoesNotContain("Exception", run.Output);
+		Assert.DoesNotContain("Unlock All Button", run.Relaunch().Play("wait 1", "show").After("show"));
+	}
+}
