@@ -154,8 +154,8 @@ public class GameStatsManager : MonoBehaviour
 		// Only a higher score replaces the stored best; for example best 12.5 and score 11 stays
 		// 12.5. currentPlayerBestScore is not updated here.
 		playersBestScore[currentPlayer]=Mathf.Max(playersBestScore[currentPlayer], currentScore);
-		
-		
+		// Saved at once, or the next scene's LoadGameSettings would read the old best back.
+		Game.SaveGameSettings();
 	}
 	
 	

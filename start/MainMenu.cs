@@ -41,7 +41,7 @@ public static partial class Scenes
 		ui.resetContainer = Obj("Reset Container", main, 6, 4);
 		Button("Test Mode Button", ui.resetContainer.transform, 0, 0, ui, "TestModeButtonClicked");
 		var effects = Add<MainMenuEffects>(Obj("Menu Effects", main));
-		effects.background = Quad("Background", main, 0, 0, 0, 0);
+		effects.background = Blank("Background", main, 0, 0);
 		effects.background.transform.localPosition = new Vector3(0, 0, 5);
 		effects.title = Obj("Title", main, 0, 3);
 		Add<MeshRenderer>(effects.title);
@@ -78,7 +78,7 @@ public static partial class Scenes
 			var tile = Button("Player " + i, players, -5 + 2 * i, 0, null, "PlayerClicked");
 			var item = Add<PlayerItem>(tile.gameObject);
 			tile.scriptWithMethodToInvoke = item;
-			item.lockImage = Quad("Lock", tile.transform, 0, 0, 0, 0);
+			item.lockImage = Blank("Lock", tile.transform, 0, 0);
 			item.playerImage = Sprite(Obj("Image", tile.transform), Game.playerNames.Select(n => Clip(n, 1)).ToArray());
 			item.myName = Sprite(Obj("Name", tile.transform, 0, -1), Clip("Name", 1));
 			return item;
@@ -105,10 +105,10 @@ public static partial class Scenes
 		mss.endlessStuffs = Obj("Endless Stuffs", modes, 3, 0);
 		mss.endlessButton = Button("Endless", mss.endlessStuffs.transform, 0, 0, mss, "EndlessButtonClicked").gameObject;
 		mss.kidsModeButton = Button("Kids Mode", mss.endlessStuffs.transform, 0, 0, mss, "KidsModeButtonClicked").gameObject;
-		mss.lockImage = Quad("Mode Lock", mss.endlessStuffs.transform, 0.5f, 0, 0, 0);
+		mss.lockImage = Blank("Mode Lock", mss.endlessStuffs.transform, 0.5f, 0);
 		mss.awesomeMovesButton = Button("Awesome Moves", modes, 3, -2, mss, "AwesomeMovesPurchaseClick").gameObject;
-		mss.lockButton = Quad("Awesome Lock", mss.awesomeMovesButton.transform, 0.5f, 0, 0, 0);
-		mss.tryItButton = Quad("Try It", mss.awesomeMovesButton.transform, -0.5f, 0, 0, 0);
+		mss.lockButton = Blank("Awesome Lock", mss.awesomeMovesButton.transform, 0.5f, 0);
+		mss.tryItButton = Blank("Try It", mss.awesomeMovesButton.transform, -0.5f, 0);
 		mss.awesomeMovesBalance = Tex("Awesome Moves Beam");
 		mss.awesomeMovesVault = Tex("Awesome Moves Vault");
 		mss.awesomeMovesTrampoline = Tex("Awesome Moves Trampoline");

@@ -171,7 +171,7 @@ public static class Program
 			if (b != null)
 				Console.WriteLine("  button " + go.name + " [" + b.controlState + (b.controlIsEnabled ? "" : ", off") + (b is UIStateToggleBtn tb ? ", state " + tb.StateNum : "") + "] at " + (int)p.x + " " + (int)p.y);
 			else if (go.GetComponent<Collider>() != null && go.GetComponent<Collider>().enabled)
-				Console.WriteLine("  object " + go.name + " at " + (int)p.x + " " + (int)p.y);
+				Console.WriteLine("  object " + go.name + " at " + (int)p.x + " " + (int)p.y + " (world " + go.transform.position.x.ToString("F2") + " " + go.transform.position.y.ToString("F2") + ")");
 		}
 		var alert = Prime31.EtceteraAndroid.OpenAlert;
 		if (alert != null) Console.WriteLine("  alert  [" + string.Join("] [", alert) + "]");

@@ -10,6 +10,7 @@ public static partial class Scenes
 	{
 		Engine.RegisterScene("Boot", Boot);
 		Engine.RegisterScene("Main Menu", MainMenu);
+		Engine.RegisterScene("Spring Board", Vault);
 		Engine.RegisterScene("Wall Celing", () => { });
 	}
 
@@ -29,6 +30,14 @@ public static partial class Scenes
 		var go = new GameObject(name);
 		if (parent != null) go.transform.SetParent(parent);
 		go.transform.localPosition = new Vector3(x, y, z);
+		return go;
+	}
+
+	/// <summary>A blank visible object, not tappable: a picture or a hint.</summary>
+	public static GameObject Blank(string name, Transform parent, float x, float y)
+	{
+		var go = Obj(name, parent, x, y);
+		Add<MeshRenderer>(go);
 		return go;
 	}
 

@@ -72,7 +72,7 @@ public class MenuTests
 		var run = Menu().Play("tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap Trampoline", "wait 1");
 		run.Buy(Id + "endlesstramp");
 		Assert.Contains("Tramp%20Endless%20Mode\t1", run.Prefs);
-		Assert.DoesNotContain("Mode Lock", run.Play("show").After("show"));
+		Assert.False(run.Get(() => ModeSelectionScreenScript.instance.lockImage.activeSelf));
 		run.Play("wait 1.1");
 		Assert.Equal(1, run.Get(() => UnityEngine.PlayerPrefs.GetInt("Ads IAP Done")));
 	}

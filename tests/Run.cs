@@ -19,16 +19,31 @@ public class Run
 		Data = data ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 	}
 
+	Session Domain
+	{
+		get
+		{
+			if (session == null)
+			{
+				var domain = AppDomain.CreateDomain("game", null, AppDomain.CurrentDomain.SetupInformation);
+				session = (Session)domain.CreateInstanceAndUnwrap(typeof(Session).Assembly.FullName, typeof(Session).FullName);
+				session.Open(Data);
+			}
+			return session;
+		}
+	}
+
+	/// <summary>A setting the player already has before this launch, such as a tutorial played before.</summary>
+	public Run Pref(string key, int value)
+	{
+		Domain.Pref(key, value);
+		return this;
+	}
+
 	/// <summary>Boots (once per run) and plays the script's lines.</summary>
 	public Run Play(params string[] script)
 	{
-		if (session == null)
-		{
-			var domain = AppDomain.CreateDomain("game", null, AppDomain.CurrentDomain.SetupInformation);
-			session = (Session)domain.CreateInstanceAndUnwrap(typeof(Session).Assembly.FullName, typeof(Session).FullName);
-			session.Boot(Data);
-		}
-		session.Play(script);
+		Domain.Play(script);
 		Output = session.Output;
 		return this;
 	}
@@ -43,7 +58,7 @@ public class Run
 	/// <summary>The test's own call: the store completes a purchase, as only a paid store would.</summary>
 	public Run Buy(string id)
 	{
-		session.Buy(id);
+		Domain.Buy(id);
 		return this;
 	}
 
@@ -65,12 +80,21 @@ public class Session : MarshalByRefObject
 	readonly StringWriter output = new StringWriter();
 	public string Output { get { return output.ToString(); } }
 
-	public void Boot(string data)
+	bool booted;
+
+	public void Open(string data)
 	{
 		Console.SetOut(output);
-		Program.Boot(data);
+		Directory.CreateDirectory(data);
+		UnityEngine.Application.persistentDataPath = data;
 	}
-	public void Play(string[] lines) { foreach (var line in lines) Program.Execute(line); }
+	public void Pref(string key, int value) { UnityEngine.PlayerPrefs.SetInt(key, value); UnityEngine.PlayerPrefs.Save(); }
+	public void Play(string[] lines)
+	{
+		if (!booted) Program.Boot(UnityEngine.Application.persistentDataPath);
+		booted = true;
+		foreach (var line in lines) Program.Execute(line);
+	}
 	public void Buy(string id) { Unibiller.CompletePurchaseForTest(id); }
 	public void Save() { UnityEngine.PlayerPrefs.Save(); }
 	public void Quit() { UnityEngine.Engine.Quit(); }

@@ -109,7 +109,14 @@ namespace UnityEngine
 						var n = push.normalized;
 						float into = Vector3.Dot(body.velocity, n);
 						var rel = body.velocity;
-						if (into < 0) body.velocity -= n * into;
+						if (into < 0)
+						{
+							body.velocity -= n * into;
+							// Friction as the engine's default material gives: the tangential speed loses 0.6 of the normal change.
+							var tangent = body.velocity - n * Vector3.Dot(body.velocity, n);
+							float t = tangent.magnitude, cut = Math.Min(t, -into * 0.6f);
+							if (t > 0) body.velocity -= tangent / t * cut;
+						}
 						var key = Tuple.Create(own, other);
 						newContacts.Add(key);
 						if (!contacts.Contains(key))
