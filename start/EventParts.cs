@@ -25,7 +25,8 @@ public static partial class Scenes
 		var guiObject = Obj("GUI Camera Object", null, 100, 0);
 		var guiCam = Add<Camera>(Obj("GUI Camera", guiObject.transform, 0, 0, -10));
 		guiCam.orthographicSize = 5;
-		Cam("Popup Camera", -40, 40, 5);
+		guiCam.depth = 1;
+		Cam("Popup Camera", -40, 40, 5).depth = 2;
 		e.hud = guiObject.transform;
 
 		var fader = Obj("Fader", guiCam.transform, 0, 0, 11);

@@ -75,7 +75,7 @@ public static class Program
 		switch (c[0])
 		{
 			case "wait": Wait(F(c[1])); break;
-			case "tap": Tap(Find(c[1])); break;
+			case "tap": Tap(Find(c[1]), c.Length > 3 ? new Vector3(F(c[2]), F(c[3])) : (Vector3?)null); break;
 			case "down": Down(Find(c[1]), c.Length > 3 ? new Vector3(F(c[2]), F(c[3])) : (Vector3?)null); break;
 			case "up": Up(Find(c[1]), c.Length > 3 ? new Vector3(F(c[2]), F(c[3])) : (Vector3?)null); break;
 			case "swipe":
@@ -110,25 +110,49 @@ public static class Program
 		throw new Exception("no active object named " + name);
 	}
 
-	/// <summary>Where an object shows on screen, through the first camera that has it in view.</summary>
+	static IEnumerable<Camera> Cameras()
+	{
+		return Engine.Live().Select(g => g.GetComponent<Camera>()).Where(cam => cam != null && cam.enabled).OrderByDescending(cam => cam.depth).ToList();
+	}
+
+	/// <summary>Where an object shows on screen, through the topmost camera that has it in view.</summary>
 	public static Vector3 ScreenPoint(GameObject go)
 	{
-		var cams = Engine.Live().Select(g => g.GetComponent<Camera>()).Where(cam => cam != null).OrderBy(cam => cam.tag == "MainCamera" ? 0 : 1).ToList();
-		Vector3 first = Vector3.zero;
-		foreach (var cam in cams)
+		Vector3? first = null;
+		foreach (var cam in Cameras())
 		{
 			var p = cam.WorldToScreenPoint(go.transform.position);
-			if (cam == cams[0]) first = p;
+			first = first ?? p;
 			if (p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height) return new Vector3(p.x, p.y, 0);
 		}
-		return new Vector3(first.x, first.y, 0);
+		return first.HasValue ? new Vector3(first.Value.x, first.Value.y, 0) : Vector3.zero;
+	}
+
+	/// <summary>The object a press at a screen point reaches: the nearest collider under it, topmost camera first.</summary>
+	static GameObject Hit(Vector3 screen)
+	{
+		foreach (var cam in Cameras())
+		{
+			RaycastHit hit;
+			if (Physics.Raycast(cam.ScreenPointToRay(screen), out hit)) return hit.collider.gameObject;
+		}
+		return null;
+	}
+
+	/// <summary>A press lands on what is in front at that point, as a finger would; the named object says where.</summary>
+	static GameObject Aim(GameObject go, Vector3 at)
+	{
+		var hit = Hit(at);
+		if (hit == null || hit == go) return go;
+		Console.WriteLine("(the press at " + (int)at.x + " " + (int)at.y + " lands on " + hit.name + ")");
+		return hit;
 	}
 
 	static void Down(GameObject go, Vector3? at)
 	{
 		Input.mousePosition = at ?? ScreenPoint(go);
-		pressed = go;
-		Engine.SendToObject(go, "OnMouseDown");
+		pressed = Aim(go, Input.mousePosition);
+		Engine.SendToObject(pressed, "OnMouseDown");
 	}
 
 	static void Up(GameObject go, Vector3? at)
@@ -137,19 +161,21 @@ public static class Program
 		var was = pressed ?? go;
 		pressed = null;
 		Engine.SendToObject(was, "OnMouseUp");
-		if (was == go) Engine.SendToObject(go, "OnMouseUpAsButton");
+		if (Hit(Input.mousePosition) == was) Engine.SendToObject(was, "OnMouseUpAsButton");
 	}
 
-	static void Tap(GameObject go)
+	static void Tap(GameObject go, Vector3? at)
 	{
-		if (go.GetComponent<Collider>() != null)
+		var point = at ?? ScreenPoint(go);
+		var target = Aim(go, point);
+		if (target.GetComponent<Collider>() != null)
 		{
-			Down(go, null);
+			Down(target, point);
 			Engine.Frame();
-			Up(go, null);
+			Up(target, point);
 		}
-		var button = go.GetComponent<UIButton>();
-		if (button != null && !button.Tap()) Console.WriteLine("(" + go.name + " did not respond)");
+		var button = target.GetComponent<UIButton>();
+		if (button != null && !button.Tap()) Console.WriteLine("(" + target.name + " did not respond)");
 	}
 
 	static void Show()

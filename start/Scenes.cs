@@ -11,6 +11,8 @@ public static partial class Scenes
 		Engine.RegisterScene("Boot", Boot);
 		Engine.RegisterScene("Main Menu", MainMenu);
 		Engine.RegisterScene("Spring Board", Vault);
+		Engine.RegisterScene("Trampoline", Trampoline);
+		Engine.RegisterScene("Beam Balance", BeamBalance);
 		Engine.RegisterScene("Wall Celing", () => { });
 	}
 

@@ -77,7 +77,15 @@ public static partial class Scenes
 		gui.normalJumpButton = Button("Normal Jump Button", e.hud, 3.5f, -3.5f, gui, "NormalJumpButtonClicked");
 		gui.landButton = LandingButton(e);
 
-		var panel = Add<StuntButtonsPanelScript>(Obj("Stunt Panel", e.hud, 6, 0));
+		StuntPanel(e, 6, 0);
+		SwipeArea<SwipeDetector>(e);
+		TutorialObject(e.hud);
+	}
+
+	/// <summary>The advanced stunt buttons, locked until their purchase.</summary>
+	static StuntButtonsPanelScript StuntPanel(EventScene e, float x, float y)
+	{
+		var panel = Add<StuntButtonsPanelScript>(Obj("Stunt Panel", e.hud, x, y));
 		panel.stuntButtons = new[]
 		{
 			Button("Tuck Flip", panel.transform, 0, 2, panel, "TuckFlipButtonClicked"),
@@ -89,15 +97,13 @@ public static partial class Scenes
 		panel.twistFlipButton = panel.stuntButtons[1].gameObject;
 		panel.rotateButton = panel.stuntButtons[4].gameObject;
 		panel.stuntsLockButton = Button("Stunts Lock", panel.transform, -1, 0, panel, "UnlockStuntsButtonClicked").gameObject;
-
-		SwipeArea<SwipeDetector>(e);
-		TutorialObject(e.hud);
+		return panel;
 	}
 
 	/// <summary>"Landing Button": held through the floor contact; wired to the HUD as the scene held it.</summary>
 	static UIButton LandingButton(EventScene e)
 	{
-		var land = Button("Landing Button", e.hud, 5.5f, -1.5f, null, "");
+		var land = Button("Landing Button", e.hud, -5.5f, -1.5f, null, "");
 		Add<LandButtonScript>(land.gameObject);
 		e.ui.landButton = land;
 		return land;
