@@ -45,6 +45,7 @@ public class UnEvenBarScoreManager : MonoBehaviour
 		// adds 0.4 + 0.2 + 0.2 = 0.8.
 		difficultyScore += trickValue + combinationValue + consecutivityValue;
 		CheckForExecutionScore ();
+		UnEvenBarGUI.instance.UpdateScoreText ();
 		
 	}
 	

@@ -194,6 +194,9 @@ public static class Program
 			var p = ScreenPoint(go);
 			var scale = go.transform.lossyScale;
 			if (p.x < 0 || p.x > Screen.width || p.y < 0 || p.y > Screen.height || scale.x == 0 || scale.y == 0 || (go.renderer != null && !go.renderer.enabled)) continue;
+			var sprite = go.GetComponent<PackedSprite>();
+			if (sprite != null && sprite.CurAnimIndex >= 0 && go.GetComponent<Collider>() == null)
+				Console.WriteLine("  sprite " + go.name + ": " + sprite.GetCurAnim().name + " at " + (int)p.x + " " + (int)p.y + " (world " + go.transform.position.x.ToString("F2") + " " + go.transform.position.y.ToString("F2") + ")");
 			if (b != null)
 				Console.WriteLine("  button " + go.name + " [" + b.controlState + (b.controlIsEnabled ? "" : ", off") + (b is UIStateToggleBtn tb ? ", state " + tb.StateNum : "") + "] at " + (int)p.x + " " + (int)p.y);
 			else if (go.GetComponent<Collider>() != null && go.GetComponent<Collider>().enabled)

@@ -13,6 +13,9 @@ public static partial class Scenes
 		Engine.RegisterScene("Spring Board", Vault);
 		Engine.RegisterScene("Trampoline", Trampoline);
 		Engine.RegisterScene("Beam Balance", BeamBalance);
+		Engine.RegisterScene("Floor", Floor);
+		Engine.RegisterScene("Rhythmic", Rhythmic);
+		Engine.RegisterScene("UnEven Bar", UnEvenBar);
 		Engine.RegisterScene("Wall Celing", () => { });
 	}
 
