@@ -66,10 +66,10 @@ public static partial class Scenes
 		Add<BoxCollider>(Obj("Floor", null, 0, -3.1f)).size = new Vector3(60, 1, 10);
 		var grid = Blank("Grid", null, 0, -2.6f);
 		var stretched = Blank("Grid Stretched", null, 0, -2.8f);
-		// The green window: the gymnast's pivot is inside while within 1 unit above her resting height.
+		// The green window: she overlaps it while her pivot is within 1 unit above her resting height.
 		var window = Obj("Jump Window", null, 0, -2.1f);
 		var box = Add<BoxCollider>(window);
-		box.size = new Vector3(60, 2, 10);
+		box.size = new Vector3(60, 1, 10);
 		box.isTrigger = true;
 		Add<JumpHeightCollider>(window);
 		var green = Blank("Jump Green", e.hud, 4, -2.5f);
