@@ -65,7 +65,7 @@ public static partial class Scenes
 		gui.jumpButton = Button("Jump Button", e.hud, 4.5f, -2.5f, gui, "");
 		gui.landButton = LandingButton(e);
 
-		var meter = Add<BalanceMeter>(Obj("Balance Meter", e.hud, -5, 0));
+		var meter = Add<BalanceMeter>(Obj("Balance Meter", e.hud, -3, 1));
 		meter.beamCollider = beam;
 		gui.balanceBar = Add<UISlider>(Blank("Balance Bar", meter.transform, 0, 1));
 		Button("Balance Button", meter.transform, 0, -1.5f, meter, "BalanceButtonClicked");
