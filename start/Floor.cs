@@ -68,7 +68,7 @@ public static partial class Scenes
 		var b = Obj(name, null, x, y);
 		b.tag = "Boundary";
 		var box = Add<BoxCollider>(b);
-		box.size = new Vector3(w, h, 10);
+		box.size = new Vector3(w, h, 1);
 		box.isTrigger = true;
 	}
 

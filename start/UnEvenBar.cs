@@ -54,7 +54,7 @@ public static partial class Scenes
 		gui.swipeRightArrow = Blank("Swipe Right Arrow", e.hud, 0, 1);
 		gui.swipeRightDismountArrow = Blank("Dismount Arrow", e.hud, 0, 2);
 		gui.arrows = new[] { gui.swipeRightArrow, gui.swipeRightDismountArrow };
-		gui.endlessModeDismountButton = Button("Dismount Button", e.hud, 3.5f, -3.5f, gui, "DismountButtonClicked").gameObject;
+		gui.endlessModeDismountButton = Button("Dismount Button", e.hud, 3.5f, -2.5f, gui, "DismountButtonClicked").gameObject;
 
 		var clock = Add<BarTimeManager>(Obj("Clock", e.hud, -5, 2));
 		clock.timeText = Text("Time", e.hud, 2, 4.3f);

@@ -18,6 +18,25 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void CompetitionOpensEachEventWithTheChosenAthlete()
+	{
+		var scenes = new[] { "Spring Board", "Trampoline", "Beam Balance", "Floor", "UnEven Bar", "Rhythmic" };
+		var events = new[] { "Vault", "Trampoline", "\"Beam Balance\"", "Floor", "\"UnEven Bar\"", "Rhythmic" };
+		var run = Menu().Play("tap \"Play Button\"", "wait 1.5", "tap \"Player Back\"", "wait 0.5", "show");
+		Assert.Contains("Play Button", run.After("show"));
+		for (int i = 0; i < 6; i++)
+		{
+			run.Play("load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap " + events[i], "wait 1",
+				"tap \"Mode Back\"", "wait 0.5", "tap " + events[i], "wait 1", "tap Competition", "wait 1");
+			Assert.Contains("[scene] " + scenes[i], run.After("tap Competition"));
+			Assert.Equal(0, run.Get(() => Game.currentPlayerIndex));
+			Assert.Equal((Game.GameType)i, run.Get(() => Game.gameType));
+		}
+		run.Play("load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap \"Event Back\"", "wait 1", "show");
+		Assert.Contains("button Player 0", run.After("show"));
+	}
+
+	[Fact]
 	public void LockedContentAsksTheStoreAndUnlocksNothing()
 	{
 		var run = Menu().Play("tap \"Unlock All Button\"", "tap \"Play Button\"", "wait 1.5", "tap \"Player 3\"", "tap \"Unlock All Players\"",
