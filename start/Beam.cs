@@ -3,21 +3,9 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	static void BeamPlayer(GameObject root)
-	{
-		RunUpPlayer(root);
-		// Mass 1, half-height 0.5: the mount hop (-0.84, 1.68) lifts her off the beam and lands her again, the contact balancing starts on.
-		root.GetComponent<Rigidbody>().mass = 1;
-		root.GetComponent<BoxCollider>().size = new Vector3(0.5f, 1, 1);
-	}
-
 	static void BeamBalance()
 	{
-		var e = SharedParts(3, 0, 0);
-		Add<CameraFollowScript>(e.main.gameObject).followSpeed = 5;
-		var zoom = Add<ZoomCameraScript>(e.main.gameObject);
-		zoom.zoomSpeed = 2;
-		zoom.zoomFactor = 2;
+		var e = FollowedEvent(3);
 
 		// The tutorials start first, so that the controller's Start reads the tutorial flag they set.
 		var tutorial = TutorialObject(e.hud);
@@ -32,21 +20,14 @@ public static partial class Scenes
 		MediaPlayer(e.hud);
 
 		// Run toward -x from 2.5 (feet on the floor top at -3.35); the window (-6, -1) leaves room for the tutorial's freeze.
-		var area = Obj("Jumping Area", null, -3.5f, -2.85f);
-		area.transform.localScale = new Vector3(5, 1, 1);
-		Obj("Jump Start", area.transform, 0.5f, 0);
-		Obj("Jump End", area.transform, -0.5f, 0);
-		Obj("Spring Start", null, -7, -2.85f);
-		Obj("Spring End", null, -8.5f, -2.85f);
-		Sprite(Obj("Spring Board Image", null, -7.75f, -3.2f), Clip("Press", 3, 10));
-		Blank("Saddle", null, -9.5f, -1.5f);
+		RunUpArea(-3.5f, -7, -9.5f);
 		Add<BoxCollider>(Obj("Floor", null, -45, -3.85f)).size = new Vector3(110, 1, 10);
 		// The beam spans x -37..-9 with its top at -1.45, just above her feet where the springboard leaves her (-1.5).
 		var beam = Add<BoxCollider>(Obj("Beam", null, -23, -1.7f));
 		beam.size = new Vector3(28, 0.5f, 10);
 
 		var prefabs = Add<GamePrefabs>(Obj("Game Prefabs"));
-		prefabs.playerPrefabs = PlayerPrefabs(BeamPlayer, AirClips());
+		prefabs.playerPrefabs = PlayerPrefabs(LightPlayer, AirClips());
 		prefabs.oneShotSparkParticle = Engine.MakePrefab(Obj("Spark"));
 		Add<VaultGameController>(Obj("Vault Controller"));
 		Add<BeamBalanceScoreManager>(Obj("Beam Score"));

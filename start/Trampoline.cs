@@ -28,27 +28,19 @@ public static partial class Scenes
 		player.dancePurchaseScreenPrefab = Engine.MakePrefab(screen);
 	}
 
-	static void TrampolinePlayer(GameObject root)
+	/// <summary>The trampoline and beam gymnast: the run-up gymnast, lighter-built.</summary>
+	static void LightPlayer(GameObject root)
 	{
-		Add<PlayerScript>(root);
-		Add<PlayerSpeedController>(root).testingConstantSpeed = 0;
-		Add<JumpScript>(root).timeForInitialRotation = 0.5f;
-		Add<AnimationCommander>(root);
-		Add<StuntScript>(root);
-		// Mass 1: launches set the speed directly, and a trick's random push of up to 0.8 stays small.
-		var body = Add<Rigidbody>(root);
-		body.isKinematic = true;
-		// Half a unit below the pivot: resting at y -2.1 on a bed whose top is -2.6.
-		Add<BoxCollider>(root).size = new Vector3(0.5f, 1, 1);
+		RunUpPlayer(root);
+		// Mass 1: a trick's push of up to 0.8 stays small, and the beam mount hop (-0.84, 1.68) lifts her just off the beam.
+		root.GetComponent<Rigidbody>().mass = 1;
+		// Half a unit below the pivot: resting at y -2.1 on a bed whose top is -2.6, or on the beam's top at -1.45.
+		root.GetComponent<BoxCollider>().size = new Vector3(0.5f, 1, 1);
 	}
 
 	static void Trampoline()
 	{
-		var e = SharedParts(3, 0, 0);
-		Add<CameraFollowScript>(e.main.gameObject).followSpeed = 5;
-		var zoom = Add<ZoomCameraScript>(e.main.gameObject);
-		zoom.zoomSpeed = 2;
-		zoom.zoomFactor = 2;
+		var e = FollowedEvent(3);
 
 		// The tutorials start first, so that the controller's Start reads the tutorial flag they set.
 		var jump = Button("Jump Button", e.hud, 5.5f, -3.5f, null, "JumpButtonClicked");
@@ -75,7 +67,7 @@ public static partial class Scenes
 		var green = Blank("Jump Green", e.hud, 4, -2.5f);
 
 		var prefabs = Add<GamePrefabs>(Obj("Game Prefabs"));
-		prefabs.playerPrefabs = PlayerPrefabs(TrampolinePlayer, AirClips());
+		prefabs.playerPrefabs = PlayerPrefabs(LightPlayer, AirClips());
 		prefabs.oneShotSparkParticle = Engine.MakePrefab(Obj("Spark"));
 		Add<TrampolineScoreManager>(Obj("Trampoline Score"));
 		Add<TiltObject>(Obj("Tilt"));

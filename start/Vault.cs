@@ -35,29 +35,17 @@ public static partial class Scenes
 
 	static void Vault()
 	{
-		var e = SharedParts(4, 0, 0);
-		var follow = Add<CameraFollowScript>(e.main.gameObject);
-		follow.followSpeed = 5;
-		var zoom = Add<ZoomCameraScript>(e.main.gameObject);
-		zoom.zoomSpeed = 2;
-		zoom.zoomFactor = 2;
+		var e = FollowedEvent(4);
 		Add<GUICameraScript>(GameObject.Find("GUI Camera"));
 
 		// Run toward -x from 2.5: the window (-8, -3) is wider than the tutorial's 2.8 + one 0.1 s poll at full speed.
-		var area = Obj("Jumping Area", null, -5.5f, -2.85f);
-		area.transform.localScale = new Vector3(5, 1, 1);
-		Obj("Jump Start", area.transform, 0.5f, 0);
-		Obj("Jump End", area.transform, -0.5f, 0);
-		Obj("Spring Start", null, -9, -2.85f);
-		Obj("Spring End", null, -10.5f, -2.85f);
-		Sprite(Obj("Spring Board Image", null, -9.75f, -3.2f), Clip("Press", 3, 10));
+		RunUpArea(-5.5f, -9, -13);
 		var pad = Obj("Jump Pad", null, -9.75f, -2.85f);
 		var padBox = Add<BoxCollider>(pad);
 		padBox.size = new Vector3(2, 1, 1);
 		padBox.isTrigger = true;
 		Sprite(pad, Clip("PressEffect", 3, 10));
 		Add<JumpPadScript>(pad);
-		Blank("Saddle", null, -13, -1.5f);
 		// The floor's top is at -3.65 and it reaches -190: the longest boosted flight lands near -110.
 		Add<BoxCollider>(Obj("Floor", null, -90, -4.15f)).size = new Vector3(200, 1, 10);
 
@@ -80,6 +68,31 @@ public static partial class Scenes
 		StuntPanel(e, 6, 0);
 		SwipeArea<SwipeDetector>(e);
 		TutorialObject(e.hud);
+	}
+
+	/// <summary>The event scene with the gameplay camera following the gymnast and zooming with her speed and height.</summary>
+	static EventScene FollowedEvent(float size)
+	{
+		var e = SharedParts(size, 0, 0);
+		// A speed of 5 keeps her in view; the zoom factor is the one the zoom script's comment names.
+		Add<CameraFollowScript>(e.main.gameObject).followSpeed = 5;
+		var zoom = Add<ZoomCameraScript>(e.main.gameObject);
+		zoom.zoomSpeed = 2;
+		zoom.zoomFactor = 2;
+		return e;
+	}
+
+	/// <summary>The take-off window (5 wide around areaX), the springboard 1.5 long from springX, and the saddle.</summary>
+	static void RunUpArea(float areaX, float springX, float saddleX)
+	{
+		var area = Obj("Jumping Area", null, areaX, -2.85f);
+		area.transform.localScale = new Vector3(5, 1, 1);
+		Obj("Jump Start", area.transform, 0.5f, 0);
+		Obj("Jump End", area.transform, -0.5f, 0);
+		Obj("Spring Start", null, springX, -2.85f);
+		Obj("Spring End", null, springX - 1.5f, -2.85f);
+		Sprite(Obj("Spring Board Image", null, springX - 0.75f, -3.2f), Clip("Press", 3, 10));
+		Blank("Saddle", null, saddleX, -1.5f);
 	}
 
 	/// <summary>The advanced stunt buttons, locked until their purchase.</summary>

@@ -138,6 +138,12 @@ public class VaultTests
 	public void RetryAsksForAVideoThatIsNotThereAndNoReturns()
 	{
 		var run = Vault().Play(Attempt(swipes: Up)).Play(new[] { "tap \"Score Continue\"", "wait 0.5" }.Concat(Attempt(swipes: Up)).ToArray());
+		run.Get(() => UnityEngine.Application.internetReachability = UnityEngine.NetworkReachability.NotReachable);
+		run.Play("tap \"Retry 2\"", "wait 0.5", "show");
+		Assert.Contains("[alert] Sorry!", run.After("tap \"Retry 2\""));
+		Assert.DoesNotContain("Retry No", run.After("show"));
+		run.Play("alert OK");
+		run.Get(() => UnityEngine.Application.internetReachability = UnityEngine.NetworkReachability.ReachableViaLocalAreaNetwork);
 		run.Play("tap \"Retry 2\"", "wait 1", "show", "tap \"Retry Yes\"", "wait 0.2");
 		Assert.Contains("button Retry No", run.After("show"));
 		Assert.Contains("[ads] rewarded video: none ready", run.After("tap \"Retry Yes\""));
