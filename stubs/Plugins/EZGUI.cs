@@ -126,8 +126,6 @@ public class UIScrollList : MonoBehaviour
 	readonly List<IUIListObject> items = new List<IUIListObject>();
 	float scroll;
 	public float ScrollPosition { get { return scroll; } }
-	public int Count { get { return items.Count; } }
-	public IUIListObject GetItem(int i) { return items[i]; }
 	public void ScrollListTo(float pos) { scroll = Mathf.Clamp01(pos); }
 
 	public IUIListObject CreateItem(GameObject prefab, string text)
@@ -171,12 +169,11 @@ public class PanelTransitions
 	public PanelTransition[] list = Enumerable.Range(0, 7).Select(i => new PanelTransition()).ToArray();
 }
 
-/// <summary>No drawing here: a transition only records the mode the panel was last asked to show.</summary>
+/// <summary>No drawing here: a transition has nothing to show.</summary>
 public class UIPanel : MonoBehaviour
 {
 	public PanelTransitions transitions = new PanelTransitions();
-	public UIPanelManager.SHOW_MODE lastTransition { get; private set; }
-	public void StartTransition(UIPanelManager.SHOW_MODE mode) { lastTransition = mode; }
+	public void StartTransition(UIPanelManager.SHOW_MODE mode) { }
 }
 
 /// <summary>The scene's input gate; made on first use where a scene holds none.</summary>

@@ -234,7 +234,7 @@ namespace UnityEngine
 		{
 			var go = new GameObject(parent == null ? src.name + "(Clone)" : src.name);
 			map[src] = go;
-			go.tag = src.tag; go.layer = src.layer; go.activeSelfValue = src.activeSelfValue;
+			go.tag = src.tag; go.activeSelfValue = src.activeSelfValue;
 			go.transform.SetParentLocal(parent);
 			go.transform.localPosition = src.transform.localPosition;
 			go.transform.localRotation = src.transform.localRotation;
@@ -300,7 +300,6 @@ namespace UnityEngine
 			invokes.Add(new Invocation { target = mb, method = method, time = Time.time + delay, repeat = repeat });
 		}
 		internal static void CancelInvoke(MonoBehaviour mb, string method) { invokes.RemoveAll(i => i.target == (object)mb && (method == null || i.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour mb, string method) { return invokes.Any(i => i.target == (object)mb && i.method == method); }
 
 		static void RunInvokes()
 		{
@@ -321,15 +320,6 @@ namespace UnityEngine
 			coroutines.Add(co);
 			Step(co);
 			return co;
-		}
-
-		internal static void StopCoroutines(MonoBehaviour owner, string name)
-		{
-			foreach (var co in coroutines.Where(c => c.owner == (object)owner && (name == null || c.name == name)).ToList())
-			{
-				co.done = true;
-				coroutines.Remove(co);
-			}
 		}
 
 		static void Step(Coroutine co)
@@ -387,7 +377,6 @@ namespace UnityEngine
 			var survivors = objects.ToList();
 			Application.loadedLevelName = name;
 			Application.loadedLevel = SceneIndex(name);
-			Time.timeSinceLevelLoad = 0;
 			Console.WriteLine("[scene] " + name);
 			BuildAndWake(build);
 			foreach (var go in survivors.Where(g => !g.destroyed && g.activeInHierarchy))
@@ -414,7 +403,6 @@ namespace UnityEngine
 			Time.realtimeSinceStartup += FrameTime;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.timeSinceLevelLoad += Time.deltaTime;
 			fixedTime += Time.deltaTime;
 			while (fixedTime >= Time.fixedDeltaTime && Time.timeScale > 0)
 			{
@@ -480,6 +468,5 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 	}
 }

@@ -9,8 +9,8 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
-		public float mass = 1f, drag;
+		public Vector3 velocity;
+		public float mass = 1f;
 		public bool isKinematic, useGravity = true;
 		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
@@ -52,7 +52,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider;
-		public Vector3 relativeVelocity;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
@@ -95,7 +94,6 @@ namespace UnityEngine
 			foreach (var body in Engine.Live().Select(g => g.GetComponent<Rigidbody>()).Where(r => r != null && !r.isKinematic).ToList())
 			{
 				if (body.useGravity) body.velocity += gravity * dt;
-				body.velocity *= 1f / (1f + body.drag * dt);
 				body.transform.position += body.velocity * dt;
 				foreach (var own in colliders.Where(c => !c.isTrigger && c.attachedRigidbody == body))
 					foreach (var other in colliders)
@@ -108,7 +106,6 @@ namespace UnityEngine
 						body.transform.position += push;
 						var n = push.normalized;
 						float into = Vector3.Dot(body.velocity, n);
-						var rel = body.velocity;
 						if (into < 0)
 						{
 							body.velocity -= n * into;
@@ -121,8 +118,8 @@ namespace UnityEngine
 						newContacts.Add(key);
 						if (!contacts.Contains(key))
 						{
-							Engine.SendToObject(body.gameObject, "OnCollisionEnter", new Collision { collider = other, relativeVelocity = rel });
-							Engine.SendToObject(other.gameObject, "OnCollisionEnter", new Collision { collider = own, relativeVelocity = rel });
+							Engine.SendToObject(body.gameObject, "OnCollisionEnter", new Collision { collider = other });
+							Engine.SendToObject(other.gameObject, "OnCollisionEnter", new Collision { collider = own });
 						}
 					}
 			}

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float time, deltaTime, realtimeSinceStartup, timeSinceLevelLoad;
+		public static float time, deltaTime, realtimeSinceStartup;
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
 		public static int frameCount;
@@ -30,7 +30,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition;
 		public static Vector3 acceleration;
 		public static Touch[] touches = new Touch[0];
-		public static int touchCount { get { return touches.Length; } }
 		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
 		/// <summary>Set by the start program: the key reads as pressed for the coming frame.</summary>
 		public static void PressKey(KeyCode key) { down.Add(key); }
@@ -63,7 +62,6 @@ namespace UnityEngine
 	{
 		public static bool isDebugBuild = true;
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 		public static void LogException(Exception ex) { Console.WriteLine("Exception: " + ex); }
 	}
@@ -120,8 +118,7 @@ namespace UnityEngine
 
 	public class Texture : Object { }
 	public class Texture2D : Texture { }
-	public class AudioClip : Object { public float length; }
-	public class Font : Object { }
+	public class AudioClip : Object { }
 
 	[Serializable]
 	public class Material
@@ -147,19 +144,17 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f, pitch = 1f;
-		public bool mute, loop, playOnAwake;
+		public float volume = 1f;
+		public bool mute, loop;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { }
 	}
 
 	public class Camera : Behaviour
 	{
 		public bool orthographic = true;
-		public float orthographicSize = 5f, aspect = 1.5f, fieldOfView = 60f, depth;
+		public float orthographicSize = 5f, aspect = 1.5f, depth;
 		public static Camera main
 		{
 			get { return Engine.Live().Where(g => g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null); }
