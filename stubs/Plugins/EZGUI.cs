@@ -45,7 +45,6 @@ public class PackedSprite : MonoBehaviour
 		animations[index].position = frame;
 	}
 	public void PlayAnim(string name) { PlayAnim(Array.FindIndex(animations, a => a.name == name), 0); }
-	public void PlayAnim(string name, int frame) { PlayAnim(Array.FindIndex(animations, a => a.name == name), frame); }
 	public void PlayAnimInReverse(string name)
 	{
 		int i = Array.FindIndex(animations, a => a.name == name);
@@ -86,7 +85,6 @@ public class UIButton : MonoBehaviour
 	public enum CONTROL_STATE { NORMAL, OVER, ACTIVE, DISABLED }
 	public MonoBehaviour scriptWithMethodToInvoke;
 	public string methodToInvoke = "";
-	public float delay;
 	public AudioSource soundOnClick;
 	public bool controlIsEnabled = true;
 	public SpriteAnimation[] animations = { new SpriteAnimation("Normal", 1, 1), new SpriteAnimation("Over", 1, 1), new SpriteAnimation("Active", 1, 1), new SpriteAnimation("Disabled", 1, 1) };
@@ -99,20 +97,19 @@ public class UIButton : MonoBehaviour
 	{
 		if (UIManager.instance.blockInput || !controlIsEnabled || controlState == CONTROL_STATE.DISABLED) return false;
 		if (soundOnClick != null) soundOnClick.Play();
-		if (scriptWithMethodToInvoke != null && methodToInvoke != "") scriptWithMethodToInvoke.Invoke(methodToInvoke, delay);
+		if (scriptWithMethodToInvoke != null && methodToInvoke != "") scriptWithMethodToInvoke.Invoke(methodToInvoke, 0);
 		return true;
 	}
 }
 
 public class UIStateToggleBtn : UIButton
 {
-	public int stateCount = 2;
 	public int StateNum { get; private set; }
 	public void SetState(int s) { StateNum = s; }
 	public override bool Tap()
 	{
 		if (UIManager.instance.blockInput || !controlIsEnabled) return false;
-		StateNum = (StateNum + 1) % stateCount;
+		StateNum = (StateNum + 1) % 2;
 		return base.Tap();
 	}
 }

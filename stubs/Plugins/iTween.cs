@@ -15,7 +15,6 @@ public class iTween : MonoBehaviour
 		easeInBounce, easeOutBounce, easeInOutBounce, easeInBack, easeOutBack, easeInOutBack,
 		elastic, easeInElastic, easeOutElastic, easeInOutElastic, punch
 	}
-	public enum LoopType { none, loop, pingPong }
 
 	public static class Defaults { public static EaseType easeType = EaseType.easeOutExpo; }
 
@@ -25,7 +24,6 @@ public class iTween : MonoBehaviour
 	float time, delay, elapsed;
 	bool begun, stopped;
 	EaseType ease;
-	LoopType loop;
 	string oncomplete;
 	GameObject oncompleteTarget;
 	object oncompleteParams;
@@ -38,7 +36,6 @@ public class iTween : MonoBehaviour
 	{
 		MoveTo(go, Hash("position", go.transform.position + amount, "time", time));
 	}
-	public static void RotateTo(GameObject go, Vector3 rotation, float time) { RotateTo(go, Hash("rotation", rotation, "time", time)); }
 	public static void RotateTo(GameObject go, Hashtable args) { Launch(go, Kind.Rotate, args, t => t.eulerAngles, false); }
 	public static void RotateFrom(GameObject go, Vector3 rotation, float time) { Launch(go, Kind.Rotate, Hash("rotation", rotation, "time", time), t => t.eulerAngles, true); }
 	public static void ScaleTo(GameObject go, Vector3 scale, float time) { Launch(go, Kind.Scale, Hash("scale", scale, "time", time), t => t.localScale, false); }
@@ -51,7 +48,7 @@ public class iTween : MonoBehaviour
 		foreach (var tw in go.GetComponents<iTween>()) { tw.stopped = true; Destroy(tw); }
 	}
 
-	public static Hashtable Hash(params object[] args)
+	static Hashtable Hash(params object[] args)
 	{
 		var h = new Hashtable();
 		for (int i = 0; i + 1 < args.Length; i += 2) h[args[i]] = args[i + 1];
@@ -70,7 +67,6 @@ public class iTween : MonoBehaviour
 		tw.delay = Num(args, "delay", 0f);
 		var e = args["easetype"];
 		tw.ease = e is EaseType et ? et : e is string s ? (EaseType)Enum.Parse(typeof(EaseType), s) : Defaults.easeType;
-		tw.loop = args["looptype"] is LoopType lt ? lt : args["looptype"] is string ls ? (LoopType)Enum.Parse(typeof(LoopType), ls) : LoopType.none;
 		tw.oncomplete = args["oncomplete"] as string;
 		tw.oncompleteTarget = args["oncompletetarget"] as GameObject ?? go;
 		tw.oncompleteParams = args["oncompleteparams"];
@@ -139,8 +135,6 @@ public class iTween : MonoBehaviour
 		float t = time <= 0 ? 1f : Mathf.Clamp01(elapsed / time);
 		Apply(t);
 		if (t < 1f) return;
-		if (loop == LoopType.loop) { elapsed = 0; return; }
-		if (loop == LoopType.pingPong) { elapsed = 0; var f = from; from = to; to = f; return; }
 		stopped = true;
 		Destroy(this);
 		if (oncomplete != null && oncompleteTarget)
