@@ -178,6 +178,12 @@ public static class Program
 		if (button != null && !button.Tap()) Console.WriteLine("(" + target.name + " did not respond)");
 	}
 
+	static string At(GameObject go, Vector3 screen)
+	{
+		var w = go.transform.position;
+		return " at " + (int)screen.x + " " + (int)screen.y + " (world " + w.x.ToString("F2") + " " + w.y.ToString("F2") + ")";
+	}
+
 	static void Show()
 	{
 		Console.WriteLine("scene: " + Application.loadedLevelName);
@@ -196,11 +202,11 @@ public static class Program
 			if (p.x < 0 || p.x > Screen.width || p.y < 0 || p.y > Screen.height || scale.x == 0 || scale.y == 0 || (go.renderer != null && !go.renderer.enabled)) continue;
 			var sprite = go.GetComponent<PackedSprite>();
 			if (sprite != null && sprite.CurAnimIndex >= 0 && go.GetComponent<Collider>() == null)
-				Console.WriteLine("  sprite " + go.name + ": " + sprite.GetCurAnim().name + " at " + (int)p.x + " " + (int)p.y + " (world " + go.transform.position.x.ToString("F2") + " " + go.transform.position.y.ToString("F2") + ")");
+				Console.WriteLine("  sprite " + go.name + ": " + sprite.GetCurAnim().name + At(go, p));
 			if (b != null)
 				Console.WriteLine("  button " + go.name + " [" + b.controlState + (b.controlIsEnabled ? "" : ", off") + (b is UIStateToggleBtn tb ? ", state " + tb.StateNum : "") + "] at " + (int)p.x + " " + (int)p.y);
 			else if (go.GetComponent<Collider>() != null && go.GetComponent<Collider>().enabled)
-				Console.WriteLine("  object " + go.name + " at " + (int)p.x + " " + (int)p.y + " (world " + go.transform.position.x.ToString("F2") + " " + go.transform.position.y.ToString("F2") + ")");
+				Console.WriteLine("  object " + go.name + At(go, p));
 		}
 		var alert = Prime31.EtceteraAndroid.OpenAlert;
 		if (alert != null) Console.WriteLine("  alert  [" + string.Join("] [", alert) + "]");
