@@ -145,7 +145,7 @@ public static partial class Scenes
 		script.podiumItemPrefab = Engine.MakePrefab(item.gameObject);
 		var gui = Add<PodiumGUI>(podium);
 		Button("Podium Main Menu", podium.transform, -5, -4, gui, "MainMenuButtonClicked");
-		Button("Podium Restart", podium.transform, 5, -4, gui, "RestartButtonClicked");
+		Button("Podium Restart", podium.transform, 5, -2.5f, gui, "RestartButtonClicked");
 		gui.purchaseScreenPrefab = PurchasePrefab();
 		return Engine.MakePrefab(podium);
 	}
