@@ -26,9 +26,8 @@ public static partial class Scenes
 		var beam = Add<BoxCollider>(Obj("Beam", null, -23, -1.7f));
 		beam.size = new Vector3(28, 0.5f, 10);
 
-		var prefabs = Add<GamePrefabs>(Obj("Game Prefabs"));
+		var prefabs = SparkPrefabs();
 		prefabs.playerPrefabs = PlayerPrefabs(LightPlayer, AirClips());
-		prefabs.oneShotSparkParticle = Engine.MakePrefab(Obj("Spark"));
 		Add<VaultGameController>(Obj("Vault Controller"));
 		Add<BeamBalanceScoreManager>(Obj("Beam Score"));
 		Add<CheckForFoul>(Obj("Foul Check"));

@@ -56,6 +56,14 @@ public static partial class Scenes
 		return e;
 	}
 
+	/// <summary>GamePrefabs with the spark every stunt leaves (a blank object); event builders add the players where it spawns them.</summary>
+	static GamePrefabs SparkPrefabs()
+	{
+		var prefabs = Add<GamePrefabs>(Obj("Game Prefabs"));
+		prefabs.oneShotSparkParticle = Engine.MakePrefab(Obj("Spark"));
+		return prefabs;
+	}
+
 	/// <summary>The object of TutorialScript (Vault, Trampoline, Beam): it must exist even when the tutorial is off.</summary>
 	static TutorialScript TutorialObject(Transform hud)
 	{

@@ -111,15 +111,9 @@ public static partial class Scenes
 		gui.touchIndicatorPrefab = m.indicatorPrefab;
 		gui.scoreText = m.score;
 		Add<FloorTimeManager>(gui.gameObject).timeText = m.time;
-		var prefabs = Add<GamePrefabs>(Obj("Game Prefabs"));
-		prefabs.oneShotSparkParticle = Engine.MakePrefab(Obj("Spark"));
+		SparkPrefabs();
 
-		var stunts = Add<FloorStuntButtons>(m.panel.gameObject);
-		stunts.unlockButtonStuffs1 = m.unlock1;
-		stunts.unlockButtonStuffs2 = m.unlock2;
-		Wire(m.stop, stunts, "StopButtonClicked");
-		Wire(m.unlock1, stunts, "UnlockStuntsButtonClicked");
-		Wire(m.unlock2, stunts, "UnlockStuntsButtonClicked");
+		StuntButtons<FloorStuntButtons>(m);
 	}
 
 	static void Rhythmic()
@@ -143,8 +137,7 @@ public static partial class Scenes
 		gui.touchIndicatorPrefab = m.indicatorPrefab;
 		gui.scoreText = m.score;
 		Add<RhythmicTimeManager>(gui.gameObject).timeText = m.time;
-		var prefabs = Add<GamePrefabs>(Obj("Game Prefabs"));
-		prefabs.oneShotSparkParticle = Engine.MakePrefab(Obj("Spark"));
+		SparkPrefabs();
 
 		// The ring the gymnast must stand on; its scene place is the tutorial's target.
 		var ring = Obj("Position Indicator", null, 0, 2, -1);
@@ -154,9 +147,15 @@ public static partial class Scenes
 		indicator.stuntIcon = Sprite(Obj("Stunt Icon", ring.transform, 0, 1), Enumerable.Range(1, 12).Select(n => Clip("Stunt " + n, 1)).ToArray());
 		gui.positionIndicatorIcon = indicator.stuntIcon;
 
-		var stunts = Add<RhythmicStuntButtons>(m.panel.gameObject);
-		stunts.unlockButtonStuffs1 = m.unlock1;
-		stunts.unlockButtonStuffs2 = m.unlock2;
+		StuntButtons<RhythmicStuntButtons>(m);
+	}
+
+	/// <summary>The panel's script (the Floor and Rhythmic ones hold the same fields): Stop and the two unlock overlays.</summary>
+	static void StuntButtons<T>(Mat m) where T : MonoBehaviour
+	{
+		var stunts = Add<T>(m.panel.gameObject);
+		Set(stunts, "unlockButtonStuffs1", m.unlock1);
+		Set(stunts, "unlockButtonStuffs2", m.unlock2);
 		Wire(m.stop, stunts, "StopButtonClicked");
 		Wire(m.unlock1, stunts, "UnlockStuntsButtonClicked");
 		Wire(m.unlock2, stunts, "UnlockStuntsButtonClicked");

@@ -66,9 +66,8 @@ public static partial class Scenes
 		Add<JumpHeightCollider>(window);
 		var green = Blank("Jump Green", e.hud, 4, -2.5f);
 
-		var prefabs = Add<GamePrefabs>(Obj("Game Prefabs"));
+		var prefabs = SparkPrefabs();
 		prefabs.playerPrefabs = PlayerPrefabs(LightPlayer, AirClips());
-		prefabs.oneShotSparkParticle = Engine.MakePrefab(Obj("Spark"));
 		Add<TrampolineScoreManager>(Obj("Trampoline Score"));
 		Add<TiltObject>(Obj("Tilt"));
 

@@ -75,8 +75,7 @@ public static partial class Scenes
 		controller.players = PlayerPrefabs(UnEvenBarPlayer, new[] { "Jump", "Move On Bar", "Landing", "Crash Landing" }.Select(n => Clip(n, 4, 10))
 			.Concat(Enumerable.Range(1, 7).Select(n => Clip("Stunt " + n, 6, 10))).ToArray());
 		Add<UnEvenBarScoreManager>(controller.gameObject);
-		var prefabs = Add<GamePrefabs>(Obj("Game Prefabs"));
-		prefabs.oneShotSparkParticle = Engine.MakePrefab(Obj("Spark"));
+		SparkPrefabs();
 
 		// Half a world unit: the default of 14 is wider than the screen.
 		var swipe = Obj("Swipe Detector", e.hud, 0, 0, 1);

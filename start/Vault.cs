@@ -49,9 +49,8 @@ public static partial class Scenes
 		// The floor's top is at -3.65 and it reaches -190: the longest boosted flight lands near -110.
 		Add<BoxCollider>(Obj("Floor", null, -90, -4.15f)).size = new Vector3(200, 1, 10);
 
-		var prefabs = Add<GamePrefabs>(Obj("Game Prefabs"));
+		var prefabs = SparkPrefabs();
 		prefabs.playerPrefabs = PlayerPrefabs(RunUpPlayer, RunUpClips());
-		prefabs.oneShotSparkParticle = Engine.MakePrefab(Obj("Spark"));
 		Add<VaultGameController>(Obj("Vault Controller"));
 		Add<VaultScoreManager>(Obj("Vault Score"));
 		Add<CheckForFoul>(Obj("Foul Check"));
