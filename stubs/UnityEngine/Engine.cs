@@ -22,20 +22,15 @@ namespace UnityEngine
 		static bool building;
 		static float fixedTime;
 
-		/// <summary>Called once a frame before Update, where the start program feeds its input.</summary>
-		public static Action BeforeUpdate;
-		public static Action<string> SceneLoaded;
 
 		class Invocation { public MonoBehaviour target; public string method; public float time, repeat; }
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; sceneOrder.Add(name); }
-		public static IEnumerable<string> SceneNames { get { return sceneOrder; } }
 		internal static int SceneIndex(string name) { return sceneOrder.IndexOf(name); }
 		internal static string SceneName(int index) { return index >= 0 && index < sceneOrder.Count ? sceneOrder[index] : null; }
 
 		internal static void Register(GameObject go) { objects.Add(go); }
 		public static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed && g.activeInHierarchy).ToList(); }
-		public static IEnumerable<GameObject> All() { return objects.Where(g => !g.destroyed && !g.isPrefab).ToList(); }
 		internal static IEnumerable<Object> LiveComponents(Type type)
 		{
 			foreach (var g in Live())
@@ -68,7 +63,7 @@ namespace UnityEngine
 			try
 			{
 				var r = m.Invoke(mb, args);
-				if (r is IEnumerator e) StartCoroutine(mb, e, null);
+				if (r is IEnumerator e) StartCoroutine(mb, e);
 			}
 			catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); }
 			catch (ArgumentException ex) { Debug.LogException(ex); }
@@ -313,9 +308,9 @@ namespace UnityEngine
 		}
 
 		// ---------- coroutines ----------
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var co = new Coroutine { owner = owner, name = name };
+			var co = new Coroutine { owner = owner };
 			co.stack.Push(routine);
 			coroutines.Add(co);
 			Step(co);
@@ -382,7 +377,6 @@ namespace UnityEngine
 			foreach (var go in survivors.Where(g => !g.destroyed && g.activeInHierarchy))
 				foreach (var mb in go.components.OfType<MonoBehaviour>().ToList())
 					if (mb.awoken && mb.enabled) Message(mb, "OnLevelWasLoaded", Application.loadedLevel);
-			SceneLoaded?.Invoke(name);
 		}
 
 		static void BuildAndWake(Action build)
@@ -414,7 +408,6 @@ namespace UnityEngine
 				Physics.Step(Time.fixedDeltaTime);
 				Time.deltaTime = dt;
 			}
-			BeforeUpdate?.Invoke();
 			RunStarts();
 			ForEachBehaviour("Update");
 			RunInvokes();
@@ -453,7 +446,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal string name;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
 		internal float resumeAt;
