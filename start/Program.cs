@@ -131,6 +131,7 @@ public static class Program
 	/// <summary>The object a press at a screen point reaches: the nearest collider under it, topmost camera first.</summary>
 	static GameObject Hit(Vector3 screen)
 	{
+		if (screen.x < 0 || screen.x > Screen.width || screen.y < 0 || screen.y > Screen.height) return null;
 		foreach (var cam in Cameras())
 		{
 			RaycastHit hit;
@@ -139,11 +140,12 @@ public static class Program
 		return null;
 	}
 
-	/// <summary>A press lands on what is in front at that point, as a finger would; the named object says where.</summary>
+	/// <summary>A press lands on what is in front at that point, as a finger would, or on nothing; the named object says where.</summary>
 	static GameObject Aim(GameObject go, Vector3 at)
 	{
 		var hit = Hit(at);
-		if (hit == null || hit == go) return go;
+		if (hit == null) Console.WriteLine("(nothing to press at " + (int)at.x + " " + (int)at.y + ")");
+		if (hit == null || hit == go) return hit;
 		Console.WriteLine("(the press at " + (int)at.x + " " + (int)at.y + " lands on " + hit.name + ")");
 		return hit;
 	}
@@ -152,14 +154,15 @@ public static class Program
 	{
 		Input.mousePosition = at ?? ScreenPoint(go);
 		pressed = Aim(go, Input.mousePosition);
-		Engine.SendToObject(pressed, "OnMouseDown");
+		if (pressed != null) Engine.SendToObject(pressed, "OnMouseDown");
 	}
 
 	static void Up(GameObject go, Vector3? at)
 	{
 		Input.mousePosition = at ?? ScreenPoint(go);
-		var was = pressed ?? go;
+		var was = pressed;
 		pressed = null;
+		if (was == null) return;
 		Engine.SendToObject(was, "OnMouseUp");
 		if (Hit(Input.mousePosition) == was) Engine.SendToObject(was, "OnMouseUpAsButton");
 	}
@@ -168,12 +171,10 @@ public static class Program
 	{
 		var point = at ?? ScreenPoint(go);
 		var target = Aim(go, point);
-		if (target.GetComponent<Collider>() != null)
-		{
-			Down(target, point);
-			Engine.Frame();
-			Up(target, point);
-		}
+		if (target == null) return;
+		Down(target, point);
+		Engine.Frame();
+		Up(target, point);
 		var button = target.GetComponent<UIButton>();
 		if (button != null && !button.Tap()) Console.WriteLine("(" + target.name + " did not respond)");
 	}
@@ -192,7 +193,8 @@ public static class Program
 			var text = go.GetComponent<TextMesh>();
 			var at = ScreenPoint(go);
 			if (at.x < 0 || at.x > Screen.width || at.y < 0 || at.y > Screen.height) continue;
-			if (text != null && text.text != "" && (go.renderer == null || go.renderer.enabled)) Console.WriteLine("  text   " + go.name + ": " + text.text.Replace("\n", " "));
+			var scale = go.transform.lossyScale;
+			if (text != null && text.text != "" && scale.x != 0 && scale.y != 0 && (go.renderer == null || go.renderer.enabled)) Console.WriteLine("  text   " + go.name + ": " + text.text.Replace("\n", " "));
 		}
 		foreach (var go in Engine.Live())
 		{

@@ -77,8 +77,9 @@ public class FloorTests
 	[Fact]
 	public void PurchasesChangeTheRoutine()
 	{
-		var endless = Floor("endlessfloor").Play("load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 1\"", "wait 1", "tap Floor", "wait 1", "tap Endless", "wait 1",
+		var endless = Floor("endlessfloor").Play("load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap Floor", "wait 1", "tap Endless", "wait 1",
 			"tap \"Floor Input\" 200 300", "wait 35", "show");
+		Assert.Contains("[scene] Floor", endless.After("tap Endless"));
 		Assert.DoesNotContain("Total 1:", endless.After("show"));
 
 		var stop = Floor("perfectstop").Play("tap \"Floor Input\" 900 200", "wait 3");

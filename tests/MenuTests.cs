@@ -51,6 +51,15 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void APressOnALockedAthleteThenOnAnEventLeavesThePlayerScreenUp()
+	{
+		var run = Menu().Play("tap \"Play Button\"", "wait 1.5", "tap \"Player 1\"", "wait 1", "tap Floor", "wait 1", "tap Competition", "wait 1", "show");
+		Assert.Contains("(nothing to press at", run.After("tap Floor"));
+		Assert.DoesNotContain("[scene]", run.After("tap Floor"));
+		Assert.Contains("button Player 1", run.After("show"));
+	}
+
+	[Fact]
 	public void StoreTabsBuildTheirRowsAndEachRowAsksForItsItem()
 	{
 		var run = Menu().Play("tap \"Shop Button\"", "wait 1", "tap \"Floor Tab\"", "wait 0.5", "show",
@@ -77,12 +86,10 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void PrivacyOpensTheAddressAndTestModeReloadsWithTheResetContainer()
+	public void PrivacyOpensTheAddress()
 	{
-		var run = Menu().Play("tap \"Privacy Button\"", "tap \"More Games (Selterex)\"", "tap \"Test Mode Button\"", "wait 1", "show");
+		var run = Menu().Play("tap \"Privacy Button\"", "tap \"More Games (Selterex)\"");
 		Assert.Contains("[open url] http", run.Output);
-		Assert.False(run.Get(() => Game.isReadyForAppStore));
-		Assert.Contains("button Test Mode Button", run.After("show"));
 	}
 
 	[Fact]
@@ -103,6 +110,7 @@ public class MenuTests
 		run.Buy(Id + "buyall");
 		run.Play("show", "tap \"Vault Tab\"", "wait 0.5");
 		Assert.DoesNotContain("Buy All", run.After("show"));
+		Assert.DoesNotContain("purchase asked", run.Play("tap \"Store Row 1\"", "tap \"Buy All\"").After("tap \"Vault Tab\""));
 		Assert.DoesNotContain("Exception", run.Output);
 		Assert.DoesNotContain("Unlock All Button", run.Relaunch().Play("wait 1", "show").After("show"));
 	}

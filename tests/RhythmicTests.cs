@@ -66,8 +66,9 @@ public class RhythmicTests
 	[Fact]
 	public void PurchasesChangeTheRoutine()
 	{
-		var endless = Rhythmic("endlesrhythm").Play("load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 1\"", "wait 1", "tap Rhythmic", "wait 1", "tap Endless", "wait 1",
+		var endless = Rhythmic("endlesrhythm").Play("load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap Rhythmic", "wait 1", "tap Endless", "wait 1",
 			"tap \"Floor Input\" 480 320", "wait 35", "show");
+		Assert.Contains("[scene] Rhythmic", endless.After("tap Endless"));
 		Assert.DoesNotContain("Total 1:", endless.After("show"));
 		Assert.DoesNotContain("Stunt Icon", endless.After("show"));
 

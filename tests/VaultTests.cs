@@ -49,7 +49,7 @@ public class VaultTests
 		Assert.Contains("Average: 4.8", second);
 		Assert.Contains("button Retry 1", second);
 		Assert.DoesNotContain("button Retry 2", second);
-		run.Play("tap \"Score Continue\"", "wait 3", "show", "tap \"Podium Main Menu\"", "wait 0.5", "tap \"Purchase Buy\"", "tap \"Purchase Continue\"", "wait 1");
+		run.Play("tap \"Score Continue\"", "wait 3", "show", "tap \"Podium Main Menu\"", "wait 1.5", "tap \"Purchase Buy\"", "tap \"Purchase Continue\"", "wait 1");
 		Assert.Contains("[store] purchase asked", run.After("tap \"Purchase Buy\""));
 		Assert.Contains("Name: McKayla", run.After("show"));
 		Assert.Contains("Score: 4.8", run.After("show"));
@@ -60,7 +60,7 @@ public class VaultTests
 	public void TheBestScoreIsSavedForTheNextLaunch()
 	{
 		var run = Vault().Play(Attempt(swipes: Up)).Play(new[] { "tap \"Score Continue\"", "wait 0.5" }.Concat(Attempt(swipes: Up)).ToArray());
-		run.Play("tap \"Score Continue\"", "wait 3", "tap \"Podium Restart\"", "wait 0.5", "tap \"Purchase Continue\"", "wait 1", "show");
+		run.Play("tap \"Score Continue\"", "wait 3", "tap \"Podium Restart\"", "wait 1.5", "tap \"Purchase Continue\"", "wait 1", "show");
 		Assert.Contains("Attempt: First Attempt", run.After("show"));
 		Assert.Equal(4.3f, run.Relaunch().Play("wait 1").Get(() => GameVaultStats.playersBestScore[1]));
 	}

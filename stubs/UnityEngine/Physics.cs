@@ -168,7 +168,7 @@ namespace UnityEngine
 				bool miss = false;
 				for (int i = 0; i < 3 && !miss; i++)
 				{
-					if (Math.Abs(ray.direction[i]) < 1e-6f) { miss = ray.origin[i] < min[i] || ray.origin[i] > max[i]; continue; }
+					if (Math.Abs(ray.direction[i]) < 1e-6f) { miss = ray.origin[i] <= min[i] || ray.origin[i] >= max[i]; continue; }
 					float a = (min[i] - ray.origin[i]) / ray.direction[i], b = (max[i] - ray.origin[i]) / ray.direction[i];
 					t0 = Math.Max(t0, Math.Min(a, b)); t1 = Math.Min(t1, Math.Max(a, b));
 					miss = t0 > t1;
