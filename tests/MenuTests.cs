@@ -60,17 +60,19 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void StoreTabsBuildTheirRowsAndEachRowAsksForItsItem()
+	public void StoreTabsBuildTheirRowsAndNextScrollsThemIntoView()
 	{
-		var run = Menu().Play("tap \"Shop Button\"", "wait 1", "tap \"Floor Tab\"", "wait 0.5", "show",
-			"tap \"Store Row 1\"", "tap Next", "wait 1", "tap \"Buy All\"", "tap \"Store Back\"", "wait 0.5", "show");
-		var floor = run.Output.Substring(run.Output.IndexOf("> show"));
-		Assert.Contains("Store Row 3", floor);
-		Assert.DoesNotContain("Store Row 4", floor);
-		Assert.Contains("button Floor Tab [DISABLED]", floor);
-		Assert.Contains("purchase asked: " + Id + "perfectstop", run.Output);
-		Assert.Contains("purchase asked: " + Id + "buyall", run.Output);
-		Assert.Contains("Play Button", run.After("show"));
+		var run = Menu().Play("tap \"Shop Button\"", "wait 1", "tap \"Vault Tab\"", "wait 1.5", "show");
+		Assert.Contains("button Store Row 3", run.After("show"));
+		Assert.DoesNotContain("Store Row 4", run.After("show"));
+		run.Play("tap Next", "wait 1", "tap Next", "wait 1", "tap Next", "wait 1", "show", "tap \"Store Row 4\"", "wait 0.1");
+		Assert.Contains("button Store Row 4", run.After("show"));
+		Assert.Contains("purchase asked: " + GlobalObject.unLockAllPlayerInAppIdentifier + " $0.99 -> not paid", run.After("tap \"Store Row 4\""));
+		run.Play("tap \"Floor Tab\"", "wait 1.5", "show", "tap \"Store Row 1\"", "tap \"Buy All\"", "wait 0.1");
+		Assert.Contains("button Floor Tab [DISABLED]", run.After("show"));
+		Assert.Contains("purchase asked: " + GlobalObject.floorPerfectStopInAppIdentifier, run.After("show"));
+		Assert.Contains("purchase asked: " + GlobalObject.unLockAllInAppIdentifier, run.After("show"));
+		Assert.Contains("Play Button", run.Play("tap \"Store Back\"", "wait 0.5", "show").After("show"));
 	}
 
 	[Fact]

@@ -119,20 +119,27 @@ public class UIListButton : UIListItem { }
 
 public class UIScrollList : MonoBehaviour
 {
-	public float itemSpacing = 1f;
+	public float itemSpacing = 1f, viewableWidth = 1f;
 	readonly List<IUIListObject> items = new List<IUIListObject>();
 	float scroll;
 	public float ScrollPosition { get { return scroll; } }
-	public void ScrollListTo(float pos) { scroll = Mathf.Clamp01(pos); }
+	public void ScrollListTo(float pos) { scroll = Mathf.Clamp01(pos); Layout(); }
+
+	/// <summary>Rows side by side from the list's start; at 1 the last row ends at the end of the viewable width.</summary>
+	void Layout()
+	{
+		float shift = scroll * Mathf.Max(0, items.Count * itemSpacing - viewableWidth);
+		for (int i = 0; i < items.Count; i++) items[i].transform.localPosition = new Vector3((i + 0.5f) * itemSpacing - shift, 0, 0);
+	}
 
 	public IUIListObject CreateItem(GameObject prefab, string text)
 	{
 		var go = (GameObject)Instantiate(prefab);
 		go.name = prefab.name + " " + items.Count;
 		go.transform.SetParentLocal(transform);
-		go.transform.localPosition = new Vector3(items.Count * itemSpacing, 0, 0);
 		var item = go.GetComponent<UIListItem>();
 		items.Add(item);
+		Layout();
 		return item;
 	}
 
@@ -142,7 +149,7 @@ public class UIScrollList : MonoBehaviour
 		var item = items[index];
 		items.RemoveAt(index);
 		if (destroy) Destroy(item.gameObject);
-		for (int i = 0; i < items.Count; i++) items[i].transform.localPosition = new Vector3(i * itemSpacing, 0, 0);
+		Layout();
 	}
 }
 
