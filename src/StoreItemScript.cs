@@ -23,6 +23,11 @@ public class StoreItemScript : MonoBehaviour
 		// its own.
 		Unibiller.onPurchaseCompleteEvent += HandlePurchaseCompleteEvent;
 	}
+
+	void OnDestroy ()
+	{
+		Unibiller.onPurchaseCompleteEvent -= HandlePurchaseCompleteEvent;
+	}
 	
 	// Use this for initialization
 	void Start ()

@@ -30,6 +30,11 @@ public class UIController : MonoBehaviour
 		
 		Unibiller.onPurchaseCompleteEvent += HandlePurchaseCompleteEvent;
 	}
+
+	void OnDestroy ()
+	{
+		Unibiller.onPurchaseCompleteEvent -= HandlePurchaseCompleteEvent;
+	}
 	
 	public void refreshUnlockAll ()
 	{

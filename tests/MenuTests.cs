@@ -106,6 +106,17 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void APurchaseAfterComingBackFromAnEventReachesTheLiveMenu()
+	{
+		var run = new Run().Pref("Vault Tutorial Played", 1).Play("wait 1", "load \"Spring Board\"", "wait 0.2", "tap \"Pause Button\"", "wait 0.1", "tap \"Pause Main Menu\"", "wait 1");
+		run.Buy(GlobalObject.unLockAllInAppIdentifier);
+		run.Play("wait 0.1", "show");
+		Assert.DoesNotContain("Exception", run.Output);
+		Assert.DoesNotContain("Unlock All Button", run.After("show"));
+		Assert.DoesNotContain("Shop Button", run.After("show"));
+	}
+
+	[Fact]
 	public void BuyingEverythingHidesTheUnlockButtonsAndKeepsTheStoreWorking()
 	{
 		var run = Menu().Play("tap \"Shop Button\"", "wait 1");
