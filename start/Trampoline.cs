@@ -3,14 +3,17 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	/// <summary>Clips of the trampoline and beam gymnast: "Jump Trampoline" and "Free Fall" at 10 and 11, the clips a contact may interrupt.</summary>
+	/// <summary>
+	/// Clips of the trampoline and beam gymnast: "Jump Trampoline" and "Free Fall" at 10 and 11, the clips a contact may interrupt.
+	/// "Balanced" and "Balance" are restarted every step on the beam, so they are still poses of one frame.
+	/// </summary>
 	static SpriteAnimation[] AirClips()
 	{
 		return new[]
 		{
 			Clip("Run", 8, 10, -1), Clip("Jump", 3, 10), Clip("Rotate", 6, 12), Clip("Tuck", 6, 12), Clip("Twist", 6, 12),
 			Clip("Stretch", 6, 12), Clip("Wide Leg", 6, 12), Clip("Landing", 3, 10), Clip("Crash Landing", 3, 10),
-			Clip("Balanced", 4, 8, -1), Clip("Jump Trampoline", 3, 12), Clip("Free Fall", 1, 10), Clip("Balance", 4, 8, -1),
+			Clip("Balanced", 1), Clip("Jump Trampoline", 3, 12), Clip("Free Fall", 1, 10), Clip("Balance", 1),
 			Clip("Long Jump", 6, 12), Clip("Spring Standing", 2, 10),
 		};
 	}
@@ -31,9 +34,9 @@ public static partial class Scenes
 	/// <summary>The trampoline and beam gymnast: the run-up gymnast, lighter-built.</summary>
 	static void LightPlayer(GameObject root)
 	{
+		// The run-up gymnast's mass 0.4 on the beam: the tutorial's dismount impulse then flies long enough after its apex
+		// (over 1.2 s) for the land hint to come in the air, and the mount hop (-2.1, 4.2) lands on the beam at x -11.5.
 		RunUpPlayer(root);
-		// Mass 1: a trick's push of up to 0.8 stays small, and the beam mount hop (-0.84, 1.68) lifts her just off the beam.
-		root.GetComponent<Rigidbody>().mass = 1;
 		// Half a unit below the pivot: resting at y -2.1 on a bed whose top is -2.6, or on the beam's top at -1.45.
 		root.GetComponent<BoxCollider>().size = new Vector3(0.5f, 1, 1);
 	}
@@ -67,7 +70,8 @@ public static partial class Scenes
 		var green = Blank("Jump Green", e.hud, 4, -2.5f);
 
 		var prefabs = SparkPrefabs();
-		prefabs.playerPrefabs = PlayerPrefabs(LightPlayer, AirClips());
+		// Mass 1 on the trampoline: a trick's push of up to 0.8 stays small.
+		prefabs.playerPrefabs = PlayerPrefabs(root => { LightPlayer(root); root.GetComponent<Rigidbody>().mass = 1; }, AirClips());
 		Add<TrampolineScoreManager>(Obj("Trampoline Score"));
 		Add<TiltObject>(Obj("Tilt"));
 

@@ -16,7 +16,7 @@ public class BeamTests
 	/// <summary>Mount, balance, walk, a jump with a Tuck, walk to the end, dismount with a Stretch and land.</summary>
 	static string[] Round()
 	{
-		return RunUp(6).Then("tap \"Hand Jump Button\"", "wait 1.8").Then(Balance(20)).Then("wait 0.3").Then(Walk(12))
+		return RunUp(6).Then("tap \"Hand Jump Button\"", "wait 2.5").Then(Balance(20)).Then("wait 0.3").Then(Walk(12))
 			.Then(Up, "wait 0.3", Right, "wait 1.3").Then(Balance(25)).Then("wait 0.3").Then(Walk(14)).Then(Balance(10))
 			.Then(Up, "wait 0.2", Left, "wait 0.6", "down \"Landing Button\"", "wait 1", "up \"Landing Button\"", "wait 3", "show");
 	}
@@ -38,7 +38,7 @@ public class BeamTests
 	[Fact]
 	public void TheBalanceMeterDrainsAfterALandingAndTapsRestoreIt()
 	{
-		var run = Beam().Play(RunUp(6).Then("tap \"Hand Jump Button\"", "wait 1.8"));
+		var run = Beam().Play(RunUp(6).Then("tap \"Hand Jump Button\"", "wait 2.5"));
 		var landed = run.Get(() => BalanceMeter.balance);
 		Assert.True(landed < 0.9f);
 		run.Play(Balance(20).Then("wait 0.3"));
@@ -48,13 +48,18 @@ public class BeamTests
 	}
 
 	[Fact]
-	public void AFallCostsExecutionAndTheGymnastGetsUp()
+	public void AFallCostsExecutionAndTheGymnastGetsUpAndPlaysOnTillTheClockEnds()
 	{
 		var run = Beam().Play(RunUp(6).Then("tap \"Hand Jump Button\"", "wait 7", "show"));
 		Assert.Contains("Image: Crash Landing", run.After("show"));
-		run.Play("wait 2.5");
-		Assert.True(run.Get(() => BeamBalanceScoreManager.instance.executionScore) < 10f);
+		run.Play("wait 3", "show");
+		Assert.Contains("Image: Balanced", run.After("show"));
 		Assert.Equal(-32f, run.Get(() => PlayerScript.instance.transform.position.x), 0);
+		Assert.Equal(-0.95f, run.Get(() => PlayerScript.instance.transform.position.y), 2);
+		run.Play(Repeat(60, new[] { "wait 0.5" }.Then(Balance(6))).Then("show"));
+		Assert.Contains("Time: 00:00", run.After("show"));
+		Assert.Contains("Execution 1: 9.7", run.After("show"));
+		Assert.Contains("Total 1: 9.7", run.After("show"));
 	}
 
 	[Fact]
@@ -67,29 +72,25 @@ public class BeamTests
 	}
 
 	[Fact]
-	public void TheClockRunningOutEndsTheRound()
-	{
-		var run = Beam().Play(RunUp(6).Then("tap \"Hand Jump Button\"", "wait 1.8").Then(Repeat(70, new[] { "wait 0.5" }.Then(Balance(6)))).Then("show"));
-		Assert.Contains("Time: 00:00", run.After("show"));
-		Assert.Contains("Total 1:", run.After("show"));
-	}
-
-	[Fact]
 	public void TheTutorialLeadsFromRunToLandingAndIsSaved()
 	{
-		var run = new Run().Play(new[] { "wait 1", "load \"Beam Balance\"", "wait 0.5", "show" }.Then(RunUp(8)).Then("tap \"Hand Jump Button\"", "wait 1.8")
+		var run = new Run().Play(new[] { "wait 1", "load \"Beam Balance\"", "wait 0.5", "show" }.Then(RunUp(8)).Then("tap \"Hand Jump Button\"", "wait 2.5")
 			.Then(Balance(20)).Then("wait 0.5", "show", "tilt 1", "wait 6.5", "tilt 0", Up, "wait 2").Then(Balance(25)).Then(Walk(16)).Then(Balance(10))
-			.Then(Up, "wait 1", Left, "wait 2", "tap \"Landing Button\"", "wait 3", "show"));
+			.Then(Up, "wait 1.5", Left, "wait 1.5", "show"));
 		Assert.Contains("Keep tapping the run", run.Output);
 		Assert.Contains("Tilt the device", run.Output);
-		Assert.Contains("Total 1: 10.4", run.After("show"));
+		Assert.Contains("Tap and Hold the  Land Button", run.After("show"));
+		Assert.Contains("Image: Free Fall", run.After("show"));
+		run.Play("down \"Landing Button\"", "wait 1", "up \"Landing Button\"", "wait 3", "show");
+		Assert.Contains("Image: Landing", run.After("show"));
+		Assert.Contains("Penalty 1: 0", run.After("show"));
 		Assert.Contains("Beam%20Balance%20Tutorial%20Played\t1", run.Prefs);
 	}
 
 	[Fact]
 	public void PauseFreezesTheClockAndEscapeLeaves()
 	{
-		var run = Beam().Play(RunUp(6).Then("tap \"Hand Jump Button\"", "wait 1.8").Then(Balance(20)).Then("wait 3", "tap \"Pause Button\"", "wait 0.1"));
+		var run = Beam().Play(RunUp(6).Then("tap \"Hand Jump Button\"", "wait 2.5").Then(Balance(20)).Then("wait 3", "tap \"Pause Button\"", "wait 0.1"));
 		var left = run.Get(() => BBTimeManager.instance.timeLeft);
 		Assert.Equal(left, run.Play("wait 3").Get(() => BBTimeManager.instance.timeLeft));
 		Assert.Equal(left - 2, run.Play("tap \"Pause Continue\"", "wait 2").Get(() => BBTimeManager.instance.timeLeft));
@@ -105,13 +106,13 @@ public class BeamTests
 		Assert.Contains("[scene] Beam Balance", endless.After("tap Endless"));
 		Assert.DoesNotContain("Total 1:", endless.After("show"));
 
-		var better = Beam("betterbalance").Play(RunUp(6).Then("tap \"Hand Jump Button\"", "wait 1.8"));
+		var better = Beam("betterbalance").Play(RunUp(6).Then("tap \"Hand Jump Button\"", "wait 2.5"));
 		Assert.Equal(1f, better.Get(() => BalanceMeter.balance));
 
 		var perfect = Beam("perfectbeam").Play(Round().Where(l => !l.Contains("Landing Button")).ToArray());
 		Assert.Contains("Penalty 1: 0", perfect.After("show"));
 
-		var tricks = Beam("advbalance").Play(RunUp(6).Then("tap \"Hand Jump Button\"", "wait 1.8").Then(Balance(20)).Then("wait 0.3", Up, "wait 0.3", "swipe \"Swipe Detector\" 480 480 480 160", "wait 0.1"));
+		var tricks = Beam("advbalance").Play(RunUp(6).Then("tap \"Hand Jump Button\"", "wait 2.5").Then(Balance(20)).Then("wait 0.3", Up, "wait 0.3", "swipe \"Swipe Detector\" 480 480 480 160", "wait 0.1"));
 		Assert.Equal(0.5f, tricks.Get(() => BeamBalanceScoreManager.instance.difficultyScore), 3);
 	}
 }

@@ -34,6 +34,7 @@ public class PackedSprite : MonoBehaviour
 	public int CurAnimIndex { get { return current; } }
 	public SpriteAnimation GetCurAnim() { return current >= 0 ? animations[current] : still; }
 	public SpriteAnimation GetAnim(string name) { return animations.FirstOrDefault(a => a.name == name); }
+	/// <summary>A clip of one frame is a still pose: it does not animate.</summary>
 	public bool IsAnimating() { return playing; }
 	public void SetColor(Color c) { color = c; }
 
@@ -41,7 +42,7 @@ public class PackedSprite : MonoBehaviour
 	public void PlayAnim(int index, int frame)
 	{
 		if (index < 0 || index >= animations.Length) return;
-		current = index; cycles = 0; playing = true; paused = false; reverse = false;
+		current = index; cycles = 0; playing = animations[index].frameCount > 1; paused = false; reverse = false;
 		animations[index].position = frame;
 	}
 	public void PlayAnim(string name) { PlayAnim(Array.FindIndex(animations, a => a.name == name), 0); }

@@ -86,42 +86,20 @@ namespace UnityEngine
 			return penZ > 0 || (ha.z == 0 && hb.z == 0);
 		}
 
-		/// <summary>One fixed step: integrate dynamic bodies, resolve them against solid colliders, send contact and trigger messages.</summary>
+		/// <summary>
+		/// One fixed step: resolve dynamic bodies against solid colliders where they stand (a body made dynamic while touching),
+		/// integrate them, resolve again, send contact and trigger messages.
+		/// </summary>
 		internal static void Step(float dt)
 		{
 			var colliders = Engine.Live().SelectMany(g => g.GetComponents<Collider>()).Where(c => c.Live).ToList();
 			var newContacts = new HashSet<Tuple<Collider, Collider>>();
 			foreach (var body in Engine.Live().Select(g => g.GetComponent<Rigidbody>()).Where(r => r != null && !r.isKinematic).ToList())
 			{
+				Resolve(body, colliders, newContacts);
 				if (body.useGravity) body.velocity += gravity * dt;
 				body.transform.position += body.velocity * dt;
-				foreach (var own in colliders.Where(c => !c.isTrigger && c.attachedRigidbody == body))
-					foreach (var other in colliders)
-					{
-						if (other.isTrigger || other.attachedRigidbody == body) continue;
-						var otherBody = other.attachedRigidbody;
-						if (otherBody != null && !otherBody.isKinematic) continue;
-						Vector3 push;
-						if (!Overlap(own, other, out push)) continue;
-						body.transform.position += push;
-						var n = push.normalized;
-						float into = Vector3.Dot(body.velocity, n);
-						if (into < 0)
-						{
-							body.velocity -= n * into;
-							// Friction as the engine's default material gives: the tangential speed loses 0.6 of the normal change.
-							var tangent = body.velocity - n * Vector3.Dot(body.velocity, n);
-							float t = tangent.magnitude, cut = Math.Min(t, -into * 0.6f);
-							if (t > 0) body.velocity -= tangent / t * cut;
-						}
-						var key = Tuple.Create(own, other);
-						newContacts.Add(key);
-						if (!contacts.Contains(key))
-						{
-							Engine.SendToObject(body.gameObject, "OnCollisionEnter", new Collision { collider = other });
-							Engine.SendToObject(other.gameObject, "OnCollisionEnter", new Collision { collider = own });
-						}
-					}
+				Resolve(body, colliders, newContacts);
 			}
 			foreach (var gone in contacts.Where(k => !newContacts.Contains(k)).ToList())
 			{
@@ -155,6 +133,36 @@ namespace UnityEngine
 				Engine.SendToObject(gone.Item2.gameObject, "OnTriggerExit", gone.Item1);
 			}
 			triggers = newTriggers;
+		}
+
+		static void Resolve(Rigidbody body, List<Collider> colliders, HashSet<Tuple<Collider, Collider>> newContacts)
+		{
+			foreach (var own in colliders.Where(c => !c.isTrigger && c.attachedRigidbody == body))
+				foreach (var other in colliders)
+				{
+					if (other.isTrigger || other.attachedRigidbody == body) continue;
+					var otherBody = other.attachedRigidbody;
+					if (otherBody != null && !otherBody.isKinematic) continue;
+					Vector3 push;
+					if (!Overlap(own, other, out push)) continue;
+					body.transform.position += push;
+					var n = push.normalized;
+					float into = Vector3.Dot(body.velocity, n);
+					if (into < 0)
+					{
+						body.velocity -= n * into;
+						// Friction as the engine's default material gives: the tangential speed loses 0.6 of the normal change.
+						var tangent = body.velocity - n * Vector3.Dot(body.velocity, n);
+						float t = tangent.magnitude, cut = Math.Min(t, -into * 0.6f);
+						if (t > 0) body.velocity -= tangent / t * cut;
+					}
+					var key = Tuple.Create(own, other);
+					if (newContacts.Add(key) && !contacts.Contains(key))
+					{
+						Engine.SendToObject(body.gameObject, "OnCollisionEnter", new Collision { collider = other });
+						Engine.SendToObject(other.gameObject, "OnCollisionEnter", new Collision { collider = own });
+					}
+				}
 		}
 
 		public static bool Raycast(Ray ray, out RaycastHit hit)
