@@ -139,6 +139,11 @@ public static partial class Scenes
 		Add<RhythmicTimeManager>(gui.gameObject).timeText = m.time;
 		SparkPrefabs();
 
+		// The camera holds every place the game puts the ring (x -6..6, y -1..6) and its icon a unit above in view,
+		// and with it all she can be tapped to.
+		var follow = m.e.main.GetComponent<CameraFollowFloor>();
+		follow.minX = -1; follow.maxX = 1; follow.minY = 2.5f; follow.maxY = 3.5f;
+
 		// The ring the gymnast must stand on; its scene place is the tutorial's target.
 		var ring = Obj("Position Indicator", null, 0, 2, -1);
 		ring.tag = "PositionIndicator";

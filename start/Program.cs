@@ -203,8 +203,8 @@ public static class Program
 			var scale = go.transform.lossyScale;
 			if (p.x < 0 || p.x > Screen.width || p.y < 0 || p.y > Screen.height || scale.x == 0 || scale.y == 0 || (go.renderer != null && !go.renderer.enabled)) continue;
 			var sprite = go.GetComponent<PackedSprite>();
-			if (sprite != null && sprite.CurAnimIndex >= 0 && go.GetComponent<Collider>() == null)
-				Console.WriteLine("  sprite " + go.name + ": " + sprite.GetCurAnim().name + At(go, p));
+			if (sprite != null && go.GetComponent<Collider>() == null)
+				Console.WriteLine("  sprite " + go.name + (sprite.CurAnimIndex >= 0 ? ": " + sprite.GetCurAnim().name : "") + (sprite.color.Equals(Color.green) ? " [green]" : "") + At(go, p));
 			if (b != null)
 				Console.WriteLine("  button " + go.name + " [" + b.controlState + (b.controlIsEnabled ? "" : ", off") + (b is UIStateToggleBtn tb ? ", state " + tb.StateNum : "") + "] at " + (int)p.x + " " + (int)p.y);
 			else if (go.GetComponent<Collider>() != null && go.GetComponent<Collider>().enabled)

@@ -10,7 +10,7 @@ public class RhythmicTests
 	/// <summary>Start by a floor tap; at the first ring change a wrong move, then a walk onto the ring (asking Stunt 4) and the right move.</summary>
 	static readonly string[] Routine =
 	{
-		"tap \"Floor Input\" 480 320", "wait 5.1", "show", "tap \"Stunt 1\"", "wait 1.1", "tap \"Floor Input\" 220 330", "wait 1.2", "tap \"Stunt 4\"", "wait 25", "show",
+		"tap \"Floor Input\" 480 320", "wait 5.1", "show", "tap \"Stunt 1\"", "wait 1.1", "tap \"Floor Input\" 314 241", "wait 1.2", "tap \"Stunt 4\"", "wait 25", "show",
 	};
 
 	[Fact]
@@ -38,14 +38,24 @@ public class RhythmicTests
 		run.Play("tap \"Stunt 2\"", "wait 0.2", "tap \"Stunt 3\"", "wait 1");
 		var cost = before - run.Get(() => RhythmicScoreManager.instance.executionScore);
 		Assert.InRange(cost, 0.09f, 0.41f);
-		run.Play("tap \"Floor Input\" 220 330", "wait 1.2", "tap \"Stunt 4\"", "wait 0.1");
+		run.Play("tap \"Floor Input\" 314 241", "wait 1.2", "tap \"Stunt 4\"", "wait 0.1");
 		Assert.Equal(0.5f, run.Get(() => RhythmicScoreManager.instance.difficultyScore), 3);
+	}
+
+	[Fact]
+	public void ShowListsTheRingItsMoveAndWhenSheStandsOnIt()
+	{
+		var run = Rhythmic().Play("tap \"Floor Input\" 480 320", "wait 5.1", "show");
+		Assert.Contains("sprite Circle at 314 305", run.After("show"));
+		Assert.Contains("sprite Stunt Icon: Stunt 4 at 314 369", run.After("show"));
+		run.Play("tap \"Floor Input\" 314 241", "wait 1.2", "show");
+		Assert.Contains("sprite Circle [green] at", run.After("show"));
 	}
 
 	[Fact]
 	public void TheTutorialTeachesTheIndicatorAndRestarts()
 	{
-		var run = new Run().Play("wait 1", "load Rhythmic", "wait 2.5", "tap Tutorial", "wait 1", "tap \"Floor Input\" 320 384", "wait 3", "show", "tap \"Stunt 2\"", "wait 7.5",
+		var run = new Run().Play("wait 1", "load Rhythmic", "wait 2.5", "tap Tutorial", "wait 1", "tap \"Floor Input\" 416 224", "wait 3", "show", "tap \"Stunt 2\"", "wait 7.5",
 			"tap Tutorial", "wait 1.5");
 		Assert.Contains("TAP ON THE DISPLAYED", run.Output);
 		Assert.Contains("Trying to Invoke method: TutorialRhythmic.ShowPositionInstruction", run.Output);
