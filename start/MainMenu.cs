@@ -10,11 +10,11 @@ public static partial class Scenes
 	{
 		// Screens stand apart so that the 15 x 10 view of the GUI camera (size 5, aspect 1.5) shows one at a time.
 		var guiCam = Cam("GUI Camera", 0, 0, 5, "MainCamera");
-		var selterexCam = Cam("Selterex Camera", 200, 0, 5);
-		selterexCam.depth = 1;
-		var selterexButton = Quad("More Games (Selterex)", null, 206, -4);
-		Add<EasyButtonMoreGames>(selterexButton);
-		Set(Add<SelterexButtonCamera>(selterexCam.gameObject), "_selterexButton", selterexButton);
+		var moreGamesCam = Cam("More Games Camera", 200, 0, 5);
+		moreGamesCam.depth = 1;
+		var moreGamesButton = Quad("More Games Corner", null, 206, -4);
+		Add<EasyButtonMoreGames>(moreGamesButton);
+		Set(Add<SelterexButtonCamera>(moreGamesCam.gameObject), "_selterexButton", moreGamesButton);
 
 		var tapSound = Obj("Button Tap Sound");
 		Sound(tapSound);

@@ -100,19 +100,19 @@ public class BeamTests
 	[Fact]
 	public void PurchasesChangeTheRound()
 	{
-		var endless = Beam("endlesbalance");
+		var endless = Beam(GlobalObject.beamBalanceEndlessPlayInAppIdentifier);
 		endless.Play("load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap \"Beam Balance\"", "wait 1", "tap Endless", "wait 1");
 		endless.Play(RunUp(6).Then("tap \"Hand Jump Button\"", "wait 40", "show"));
 		Assert.Contains("[scene] Beam Balance", endless.After("tap Endless"));
 		Assert.DoesNotContain("Total 1:", endless.After("show"));
 
-		var better = Beam("betterbalance").Play(RunUp(6).Then("tap \"Hand Jump Button\"", "wait 2.5"));
+		var better = Beam(GlobalObject.beamBalanceBetterBalanceInAppIdentifier).Play(RunUp(6).Then("tap \"Hand Jump Button\"", "wait 2.5"));
 		Assert.Equal(1f, better.Get(() => BalanceMeter.balance));
 
-		var perfect = Beam("perfectbeam").Play(Round().Where(l => !l.Contains("Landing Button")).ToArray());
+		var perfect = Beam(GlobalObject.beamBalancePerfectLandInAppIdentifier).Play(Round().Where(l => !l.Contains("Landing Button")).ToArray());
 		Assert.Contains("Penalty 1: 0", perfect.After("show"));
 
-		var tricks = Beam("advbalance").Play(RunUp(6).Then("tap \"Hand Jump Button\"", "wait 2.5").Then(Balance(20)).Then("wait 0.3", Up, "wait 0.3", "swipe \"Swipe Detector\" 480 480 480 160", "wait 0.1"));
+		var tricks = Beam(GlobalObject.beamBalanceTricksInAppIdentifier).Play(RunUp(6).Then("tap \"Hand Jump Button\"", "wait 2.5").Then(Balance(20)).Then("wait 0.3", Up, "wait 0.3", "swipe \"Swipe Detector\" 480 480 480 160", "wait 0.1"));
 		Assert.Equal(0.5f, tricks.Get(() => BeamBalanceScoreManager.instance.difficultyScore), 3);
 	}
 }

@@ -4,15 +4,13 @@ using System.Linq;
 /// <summary>Ways into an event scene, and input a person repeats.</summary>
 static class Events
 {
-	public const string Id = "com.selterex.elitegym.";
-
 	/// <summary>Into the scene as player 1 from the boot, the event's tutorial played before, after the purchases bought in the menu.</summary>
 	public static Run Enter(string scene, string tutorialKey, params string[] purchases)
 	{
 		var run = new Run();
 		if (tutorialKey != null) run.Pref(tutorialKey, 1);
 		run.Play("wait 1");
-		foreach (var p in purchases) run.Buy(Id + p);
+		foreach (var p in purchases) run.Buy(p);
 		return run.Play("load \"" + scene + "\"", "wait 0.3");
 	}
 

@@ -31,7 +31,7 @@ public class FloorTests
 	[Fact]
 	public void StuntsScoreByDifficultyRepeatVarietyAndConnection()
 	{
-		var run = Floor("advfloor").Play("tap \"Floor Input\" 200 300", "wait 0.3", "tap \"Stunt 7\"", "wait 0.1");
+		var run = Floor(GlobalObject.floorTricksInAppIdentifier).Play("tap \"Floor Input\" 200 300", "wait 0.3", "tap \"Stunt 7\"", "wait 0.1");
 		Assert.Equal(0.7f, run.Get(() => FloorScoreManager.instance.difficultyScore), 3);
 		run.Play("wait 1.1", "tap \"Stunt 7\"", "wait 1.1");
 		Assert.Equal(1.1f, run.Get(() => FloorScoreManager.instance.difficultyScore), 3);
@@ -77,12 +77,12 @@ public class FloorTests
 	[Fact]
 	public void PurchasesChangeTheRoutine()
 	{
-		var endless = Floor("endlessfloor").Play("load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap Floor", "wait 1", "tap Endless", "wait 1",
+		var endless = Floor(GlobalObject.floorEndlessModeInAppIdentifier).Play("load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap Floor", "wait 1", "tap Endless", "wait 1",
 			"tap \"Floor Input\" 200 300", "wait 35", "show");
 		Assert.Contains("[scene] Floor", endless.After("tap Endless"));
 		Assert.DoesNotContain("Total 1:", endless.After("show"));
 
-		var stop = Floor("perfectstop").Play("tap \"Floor Input\" 900 200", "wait 3");
+		var stop = Floor(GlobalObject.floorPerfectStopInAppIdentifier).Play("tap \"Floor Input\" 900 200", "wait 3");
 		Assert.Equal(0f, stop.Get(() => FloorScoreManager.instance.paneltyScore));
 		Assert.Equal(0f, stop.Get(() => PlayerMovementFloor.instance.currentSpeed));
 

@@ -2,8 +2,6 @@ using Xunit;
 
 public class MenuTests
 {
-	const string Id = "com.selterex.elitegym.";
-
 	static Run Menu() { return new Run().Play("wait 1"); }
 
 	[Fact]
@@ -42,8 +40,9 @@ public class MenuTests
 		var run = Menu().Play("tap \"Unlock All Button\"", "tap \"Play Button\"", "wait 1.5", "tap \"Player 3\"", "tap \"Unlock All Players\"",
 			"tap \"Player 0\"", "wait 1", "tap Vault", "wait 1", "tap \"Kids Mode\"", "tap \"Awesome Moves\"", "wait 0.6",
 			"tap \"Mode Back\"", "wait 0.5", "tap Floor", "wait 1", "tap Endless", "wait 0.6");
-		foreach (var item in new[] { "buyall", "allpeople", "allpeople", "vkids", "advvault", "endlessfloor" })
-			Assert.Contains("[store] purchase asked: " + Id + item + " $0.99 -> not paid", run.Output);
+		foreach (var item in new[] { GlobalObject.unLockAllInAppIdentifier, GlobalObject.unLockAllPlayerInAppIdentifier, GlobalObject.kidsModeInAppIdentifier,
+			GlobalObject.vaultTricksInAppIdentifier, GlobalObject.floorEndlessModeInAppIdentifier })
+			Assert.Contains("[store] purchase asked: " + item + " $0.99 -> not paid", run.Output);
 		Assert.Equal(0, run.Get(() => Game.playerIAP));
 		Assert.Equal(0, run.Get(() => GameVaultStats.kidsMode));
 		Assert.False(run.Get(() => Game.isEndlessModeOn));
@@ -88,17 +87,18 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void PrivacyOpensTheAddress()
+	public void PrivacyOpensTheAddressAndMoreGamesAsksTheAppShelf()
 	{
-		var run = Menu().Play("tap \"Privacy Button\"", "tap \"More Games (Selterex)\"");
+		var run = Menu().Play("tap \"Privacy Button\"", "tap \"More Games Corner\"");
 		Assert.Contains("[open url] http", run.Output);
+		Assert.Contains("[ads] app shelf moreApps: no ad", run.After("tap \"More Games Corner\""));
 	}
 
 	[Fact]
 	public void APurchaseSetsItsFlagAndRefreshesTheOpenScreens()
 	{
 		var run = Menu().Play("tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap Trampoline", "wait 1");
-		run.Buy(Id + "endlesstramp");
+		run.Buy(GlobalObject.trampolineEndlessPlayInAppIdentifier);
 		Assert.Contains("Tramp%20Endless%20Mode\t1", run.Prefs);
 		Assert.False(run.Get(() => ModeSelectionScreenScript.instance.lockImage.activeSelf));
 		run.Play("wait 1.1");
@@ -120,7 +120,7 @@ public class MenuTests
 	public void BuyingEverythingHidesTheUnlockButtonsAndKeepsTheStoreWorking()
 	{
 		var run = Menu().Play("tap \"Shop Button\"", "wait 1");
-		run.Buy(Id + "buyall");
+		run.Buy(GlobalObject.unLockAllInAppIdentifier);
 		run.Play("show", "tap \"Vault Tab\"", "wait 0.5");
 		Assert.DoesNotContain("Buy All", run.After("show"));
 		Assert.DoesNotContain("purchase asked", run.Play("tap \"Store Row 1\"", "tap \"Buy All\"").After("tap \"Vault Tab\""));

@@ -76,7 +76,7 @@ public class RhythmicTests
 	[Fact]
 	public void PurchasesChangeTheRoutine()
 	{
-		var endless = Rhythmic("endlesrhythm").Play("load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap Rhythmic", "wait 1", "tap Endless", "wait 1",
+		var endless = Rhythmic(GlobalObject.rhythmicEndlessModeInAppIdentifier).Play("load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap Rhythmic", "wait 1", "tap Endless", "wait 1",
 			"tap \"Floor Input\" 480 320", "wait 35", "show");
 		Assert.Contains("[scene] Rhythmic", endless.After("tap Endless"));
 		Assert.DoesNotContain("Total 1:", endless.After("show"));
@@ -84,7 +84,7 @@ public class RhythmicTests
 
 		var locked = Rhythmic().Play("tap \"Stunt 7\"", "wait 0.1");
 		Assert.Contains("lands on Unlock 1", locked.Output);
-		var open = Rhythmic("advrhythm").Play("show");
+		var open = Rhythmic(GlobalObject.rhythmicTricksInAppIdentifier).Play("show");
 		Assert.DoesNotContain("Unlock 1", open.After("show"));
 	}
 }

@@ -90,24 +90,24 @@ public class TrampolineTests
 	[Fact]
 	public void PurchasesChangeTheRound()
 	{
-		var endless = Trampoline("endlesstramp");
+		var endless = Trampoline(GlobalObject.trampolineEndlessPlayInAppIdentifier);
 		endless.Play("load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap Trampoline", "wait 1", "tap Endless", "wait 1");
 		Assert.Equal(50000, endless.Get(() => TrampolineGameController.instance.targetJumpCount));
 		endless.Play("tap \"Jump Button\"", "wait 0.3", "down \"Landing Button\"", "wait 1.5", "wait 2.5", "show");
 		Assert.Contains("Difficulty 1:", endless.After("show"));
 
-		var boost = Trampoline("hjumptramp").Play("tap \"Jump Button\"", "wait 0.1");
+		var boost = Trampoline(GlobalObject.trampolineBoostJumpInAppIdentifier).Play("tap \"Jump Button\"", "wait 0.1");
 		Assert.Equal(8f, boost.Get(() => TrampolineGameController.instance.lastJumpingForce));
 
-		var perfect = Trampoline("perfecttramp").Play(Repeat(340, "tap \"Jump Button\"", "wait 0.1").Then("wait 3", "show"));
+		var perfect = Trampoline(GlobalObject.trampolinePerfectLandInAppIdentifier).Play(Repeat(340, "tap \"Jump Button\"", "wait 0.1").Then("wait 3", "show"));
 		Assert.DoesNotContain("button Landing Button", perfect.Output);
 		Assert.Contains("Penalty 1: 0", perfect.After("show"));
 
 		var drift = new[] { "tilt 1", "tap \"Jump Button\"", "wait 1" };
-		var centred = Trampoline("autotramp").Play(drift).Get(() => PlayerScript.instance.transform.position.x);
+		var centred = Trampoline(GlobalObject.trampolineAutoCenterInAppIdentifier).Play(drift).Get(() => PlayerScript.instance.transform.position.x);
 		Assert.True(centred > Trampoline().Play(drift).Get(() => PlayerScript.instance.transform.position.x) + 0.5f);
 
-		var tricks = Trampoline("advtramp").Play("tap \"Jump Button\"", "wait 0.35", "tap \"Tuck Flip\"", "wait 0.1");
+		var tricks = Trampoline(GlobalObject.trampolineTricksInAppIdentifier).Play("tap \"Jump Button\"", "wait 0.35", "tap \"Tuck Flip\"", "wait 0.1");
 		Assert.Equal(0.7f, tricks.Get(() => TrampolineScoreManager.instance.difficultyScore), 3);
 	}
 }

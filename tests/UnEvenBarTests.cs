@@ -33,7 +33,7 @@ public class UnEvenBarTests
 	[Fact]
 	public void TricksScoreByDifficultyComboAndConnection()
 	{
-		var run = Bars("advuneven").Play("wait 0.6", Up, "wait 1.1", "tap \"Stunt 3\"", "wait 0.1");
+		var run = Bars(GlobalObject.barTricksInAppIdentifier).Play("wait 0.6", Up, "wait 1.1", "tap \"Stunt 3\"", "wait 0.1");
 		Assert.Equal(0.6f, run.Get(() => UnEvenBarScoreManager.instance.difficultyScore), 3);
 		run.Play("wait 0.7", "tap \"Stunt 4\"", "wait 0.1");
 		Assert.Equal(1.4f, run.Get(() => UnEvenBarScoreManager.instance.difficultyScore), 3);
@@ -69,7 +69,9 @@ public class UnEvenBarTests
 		Assert.Contains("Tap here to Spin faster", run.Output);
 		Assert.Contains("[scene] UnEven Bar", run.After("down \"Land Button\""));
 		Assert.Contains("Bar%20Tutorial%20Played\t1", run.Prefs);
-		Assert.Contains("Bar%20Tutorial%20Played\t1", run.Prefs);
+		var again = run.Relaunch().Play("wait 1", "load \"UnEven Bar\"", "wait 2.5", "show");
+		Assert.Contains("[scene] UnEven Bar", again.Output);
+		Assert.DoesNotContain("Welcome to UnEven Bars", again.Output);
 	}
 
 	[Fact]
@@ -85,13 +87,13 @@ public class UnEvenBarTests
 	[Fact]
 	public void PurchasesChangeTheRoutine()
 	{
-		var spin = Bars("autospin").Play(Up, "wait 3");
+		var spin = Bars(GlobalObject.barAutoSpinInAppIdentifier).Play(Up, "wait 3");
 		Assert.Equal(6f, spin.Get(() => PlayerSpin.instance.speed));
 
-		var perfect = Bars("perfectbars").Play(Up, "wait 21", ToRight, "wait 6", "show");
+		var perfect = Bars(GlobalObject.barPerfectLandInAppIdentifier).Play(Up, "wait 21", ToRight, "wait 6", "show");
 		Assert.Contains("Penalty 1: 0", perfect.After("show"));
 
-		var endless = Bars("endlessbars");
+		var endless = Bars(GlobalObject.barEndlessPlayInAppIdentifier);
 		endless.Play("load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap \"UnEven Bar\"", "wait 1", "tap Endless", "wait 1", Up, "wait 40", "show");
 		Assert.DoesNotContain("Total 1:", endless.After("show"));
 		endless.Play("tap \"Dismount Button\"", "wait 0.5", ToRight, "wait 2", "down \"Land Button\"", "wait 5", "show");

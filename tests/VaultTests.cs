@@ -4,13 +4,11 @@ using Xunit;
 
 public class VaultTests
 {
-	const string Id = "com.selterex.elitegym.";
-
 	/// <summary>Straight into "Spring Board" as player 1, the tutorial played before.</summary>
 	static Run Vault(string purchase = null)
 	{
 		var run = new Run().Pref("Vault Tutorial Played", 1).Play("wait 1");
-		if (purchase != null) run.Buy(Id + purchase);
+		if (purchase != null) run.Buy(purchase);
 		return run.Play("load \"Spring Board\"", "wait 0.2");
 	}
 
@@ -163,7 +161,7 @@ public class VaultTests
 	public void KidsModeAfterItsPurchaseLandsByItself()
 	{
 		var run = new Run().Play("wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap Vault", "wait 1");
-		run.Buy(Id + "vkids");
+		run.Buy(GlobalObject.kidsModeInAppIdentifier);
 		run.Pref("Vault Tutorial Played", 1);
 		run.Play("tap \"Kids Mode\"", "wait 1");
 		Assert.True(run.Get(() => Game.isKidsModeOn));
@@ -175,7 +173,7 @@ public class VaultTests
 	[Fact]
 	public void AdvancedTricksAfterTheirPurchaseScoreAsAdvanceMoves()
 	{
-		var run = Vault("advvault").Play(RunUp(6).Concat(new[] { "tap \"Hand Jump Button\"", "wait 1.5", "tap \"Tuck Flip\"", "wait 0.8", "tap \"Twist Flip\"", "wait 0.8",
+		var run = Vault(GlobalObject.vaultTricksInAppIdentifier).Play(RunUp(6).Concat(new[] { "tap \"Hand Jump Button\"", "wait 1.5", "tap \"Tuck Flip\"", "wait 0.8", "tap \"Twist Flip\"", "wait 0.8",
 			"down \"Landing Button\"", "wait 1", "up \"Landing Button\"", "wait 5", "show" }).ToArray());
 		Assert.Contains("Difficulty 1: 3.2", run.After("show"));
 	}

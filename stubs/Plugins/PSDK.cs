@@ -52,7 +52,7 @@ namespace TabTale.Plugins.PSDK
 		public bool Show() { return false; }
 		public bool IsActive() { return false; }
 		public void Hide() { }
-		public bool IsLocationReady(string location) { return false; }
+		public bool IsLocationReady(string location) { Debug.Log("[ads] app shelf " + location + ": no ad"); return false; }
 		public void Close() { }
 		public bool IsAdReady() { Debug.Log("[ads] rewarded video: none ready"); return false; }
 		public void ShowAd() { }
