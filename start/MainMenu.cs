@@ -121,7 +121,7 @@ public static partial class Scenes
 		// Store: each tab's rows, in the order the store lists them.
 		var store = Obj("Store Screen", null, 0, -20).transform;
 		var ss = Add<StoreScript>(store.gameObject);
-		// The list starts at the screen's left edge and shows four rows up to Next, which scrolls the rest into view.
+		// The list starts at the screen's left edge and shows four rows; Next, below its right end, scrolls the rest into view.
 		ss.itemScrollList = Add<UIScrollList>(Obj("Item List", store, -7.5f, 0));
 		ss.itemScrollList.itemSpacing = 3.5f;
 		ss.itemScrollList.viewableWidth = 14;
@@ -141,7 +141,7 @@ public static partial class Scenes
 		tabs.floorButton = Button("Floor Tab", tabs.transform, 1, 0, tabs, "FloorButtonClicked");
 		tabs.rhythmicButton = Button("Rhythmic Tab", tabs.transform, 3, 0, tabs, "RhythmicButtonClicked");
 		tabs.barButton = Button("Bar Tab", tabs.transform, 5, 0, tabs, "BarButtonClicked");
-		Button("Next", store, 7, 0, ss, "NextButtonClicked");
+		Button("Next", store, 7, -2.5f, ss, "NextButtonClicked");
 		var buyAll = Add<BuyAllScript>(Obj("Buy All Script", store));
 		buyAll.unlockAllButton = Button("Buy All", store, 5, -4, buyAll, "UnlockAllButtonClicked").gameObject;
 		Button("Store Back", store, -6, -4, Add<InAppScreenScript>(Obj("In App Screen", store)), "BackButtonClicked");
