@@ -115,6 +115,15 @@ public static class Program
 		return Engine.Live().Select(g => g.GetComponent<Camera>()).Where(cam => cam != null && cam.enabled).OrderByDescending(cam => cam.depth).ToList();
 	}
 
+	static bool OnScreen(Vector3 p) { return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height; }
+
+	/// <summary>Drawn at an on-screen point: not scaled to 0 and its renderer, if any, on.</summary>
+	static bool Shown(GameObject go, Vector3 p)
+	{
+		var scale = go.transform.lossyScale;
+		return OnScreen(p) && scale.x != 0 && scale.y != 0 && (go.renderer == null || go.renderer.enabled);
+	}
+
 	/// <summary>Where an object shows on screen, through the topmost camera that has it in view.</summary>
 	public static Vector3 ScreenPoint(GameObject go)
 	{
@@ -123,7 +132,7 @@ public static class Program
 		{
 			var p = cam.WorldToScreenPoint(go.transform.position);
 			first = first ?? p;
-			if (p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height) return new Vector3(p.x, p.y, 0);
+			if (OnScreen(p)) return new Vector3(p.x, p.y, 0);
 		}
 		return first.HasValue ? new Vector3(first.Value.x, first.Value.y, 0) : Vector3.zero;
 	}
@@ -131,7 +140,7 @@ public static class Program
 	/// <summary>The object a press at a screen point reaches: the nearest collider under it, topmost camera first.</summary>
 	static GameObject Hit(Vector3 screen)
 	{
-		if (screen.x < 0 || screen.x > Screen.width || screen.y < 0 || screen.y > Screen.height) return null;
+		if (!OnScreen(screen)) return null;
 		foreach (var cam in Cameras())
 		{
 			RaycastHit hit;
@@ -170,9 +179,9 @@ public static class Program
 	static void Tap(GameObject go, Vector3? at)
 	{
 		var point = at ?? ScreenPoint(go);
-		var target = Aim(go, point);
+		Down(go, point);
+		var target = pressed;
 		if (target == null) return;
-		Down(target, point);
 		Engine.Frame();
 		Up(target, point);
 		var button = target.GetComponent<UIButton>();
@@ -191,17 +200,13 @@ public static class Program
 		foreach (var go in Engine.Live())
 		{
 			var text = go.GetComponent<TextMesh>();
-			var at = ScreenPoint(go);
-			if (at.x < 0 || at.x > Screen.width || at.y < 0 || at.y > Screen.height) continue;
-			var scale = go.transform.lossyScale;
-			if (text != null && text.text != "" && scale.x != 0 && scale.y != 0 && (go.renderer == null || go.renderer.enabled)) Console.WriteLine("  text   " + go.name + ": " + text.text.Replace("\n", " "));
+			if (text != null && text.text != "" && Shown(go, ScreenPoint(go))) Console.WriteLine("  text   " + go.name + ": " + text.text.Replace("\n", " "));
 		}
 		foreach (var go in Engine.Live())
 		{
 			var b = go.GetComponent<UIButton>();
 			var p = ScreenPoint(go);
-			var scale = go.transform.lossyScale;
-			if (p.x < 0 || p.x > Screen.width || p.y < 0 || p.y > Screen.height || scale.x == 0 || scale.y == 0 || (go.renderer != null && !go.renderer.enabled)) continue;
+			if (!Shown(go, p)) continue;
 			var sprite = go.GetComponent<PackedSprite>();
 			if (sprite != null && go.GetComponent<Collider>() == null)
 				Console.WriteLine("  sprite " + go.name + (sprite.CurAnimIndex >= 0 ? ": " + sprite.GetCurAnim().name : "") + (sprite.color.Equals(Color.green) ? " [green]" : "") + At(go, p));
