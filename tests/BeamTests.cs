@@ -101,7 +101,7 @@ public class BeamTests
 	public void PurchasesChangeTheRound()
 	{
 		var endless = Beam(GlobalObject.beamBalanceEndlessPlayInAppIdentifier);
-		endless.Play("load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap \"Beam Balance\"", "wait 1", "tap Endless", "wait 1");
+		endless.Play(ModeScreen("\"Beam Balance\"").Then("tap Endless", "wait 1"));
 		endless.Play(RunUp(6).Then("tap \"Hand Jump Button\"", "wait 40", "show"));
 		Assert.Contains("[scene] Beam Balance", endless.After("tap Endless"));
 		Assert.DoesNotContain("Total 1:", endless.After("show"));

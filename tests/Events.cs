@@ -14,6 +14,12 @@ static class Events
 		return run.Play("load \"" + scene + "\"", "wait 0.3");
 	}
 
+	/// <summary>From a fresh menu through Play and the unlocked player 0 to the event's mode screen.</summary>
+	public static string[] ModeScreen(string eventButton)
+	{
+		return new[] { "load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap " + eventButton, "wait 1" };
+	}
+
 	public static string[] Repeat(int times, params string[] lines)
 	{
 		return Enumerable.Range(0, times).SelectMany(i => lines).ToArray();

@@ -77,8 +77,8 @@ public class FloorTests
 	[Fact]
 	public void PurchasesChangeTheRoutine()
 	{
-		var endless = Floor(GlobalObject.floorEndlessModeInAppIdentifier).Play("load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap Floor", "wait 1", "tap Endless", "wait 1",
-			"tap \"Floor Input\" 200 300", "wait 35", "show");
+		var endless = Floor(GlobalObject.floorEndlessModeInAppIdentifier).Play(ModeScreen("Floor").Then("tap Endless", "wait 1",
+			"tap \"Floor Input\" 200 300", "wait 35", "show"));
 		Assert.Contains("[scene] Floor", endless.After("tap Endless"));
 		Assert.DoesNotContain("Total 1:", endless.After("show"));
 

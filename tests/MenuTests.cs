@@ -24,8 +24,7 @@ public class MenuTests
 		Assert.Contains("Play Button", run.After("show"));
 		for (int i = 0; i < 6; i++)
 		{
-			run.Play("load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap " + events[i], "wait 1",
-				"tap \"Mode Back\"", "wait 0.5", "tap " + events[i], "wait 1", "tap Competition", "wait 1");
+			run.Play(Events.ModeScreen(events[i]).Then("tap \"Mode Back\"", "wait 0.5", "tap " + events[i], "wait 1", "tap Competition", "wait 1"));
 			Assert.Contains("[scene] " + scenes[i], run.After("tap Competition"));
 			Assert.Equal(0, run.Get(() => Game.currentPlayerIndex));
 			Assert.Equal((Game.GameType)i, run.Get(() => Game.gameType));

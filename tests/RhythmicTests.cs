@@ -76,8 +76,8 @@ public class RhythmicTests
 	[Fact]
 	public void PurchasesChangeTheRoutine()
 	{
-		var endless = Rhythmic(GlobalObject.rhythmicEndlessModeInAppIdentifier).Play("load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap Rhythmic", "wait 1", "tap Endless", "wait 1",
-			"tap \"Floor Input\" 480 320", "wait 35", "show");
+		var endless = Rhythmic(GlobalObject.rhythmicEndlessModeInAppIdentifier).Play(ModeScreen("Rhythmic").Then("tap Endless", "wait 1",
+			"tap \"Floor Input\" 480 320", "wait 35", "show"));
 		Assert.Contains("[scene] Rhythmic", endless.After("tap Endless"));
 		Assert.DoesNotContain("Total 1:", endless.After("show"));
 		Assert.DoesNotContain("Stunt Icon", endless.After("show"));

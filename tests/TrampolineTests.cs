@@ -91,7 +91,7 @@ public class TrampolineTests
 	public void PurchasesChangeTheRound()
 	{
 		var endless = Trampoline(GlobalObject.trampolineEndlessPlayInAppIdentifier);
-		endless.Play("load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap Trampoline", "wait 1", "tap Endless", "wait 1");
+		endless.Play(ModeScreen("Trampoline").Then("tap Endless", "wait 1"));
 		Assert.Equal(50000, endless.Get(() => TrampolineGameController.instance.targetJumpCount));
 		endless.Play("tap \"Jump Button\"", "wait 0.3", "down \"Landing Button\"", "wait 1.5", "wait 2.5", "show");
 		Assert.Contains("Difficulty 1:", endless.After("show"));

@@ -94,7 +94,7 @@ public class UnEvenBarTests
 		Assert.Contains("Penalty 1: 0", perfect.After("show"));
 
 		var endless = Bars(GlobalObject.barEndlessPlayInAppIdentifier);
-		endless.Play("load \"Main Menu\"", "wait 1", "tap \"Play Button\"", "wait 1.5", "tap \"Player 0\"", "wait 1", "tap \"UnEven Bar\"", "wait 1", "tap Endless", "wait 1", Up, "wait 40", "show");
+		endless.Play(ModeScreen("\"UnEven Bar\"").Then("tap Endless", "wait 1", Up, "wait 40", "show"));
 		Assert.DoesNotContain("Total 1:", endless.After("show"));
 		endless.Play("tap \"Dismount Button\"", "wait 0.5", ToRight, "wait 2", "down \"Land Button\"", "wait 5", "show");
 		Assert.Contains("Total 1:", endless.After("show"));
