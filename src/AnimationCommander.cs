@@ -170,8 +170,7 @@ public class AnimationCommander : MonoBehaviour {
 		stuntScript.PlayStretchFlipAnimation();
 		SoundFxManager.instance.PlayFlipStuntSound();
 		
-		// Reports TwistFlip as its stunt name, so scoring sees it as that trick.
-		AfterAnimationPerformed( MoveType.Advance , StuntName.TwistFlip );
+		AfterAnimationPerformed( MoveType.Advance , StuntName.StretchFlip );
 	}
 	
 	internal void PerformWideLegStunt()
@@ -197,8 +196,7 @@ public class AnimationCommander : MonoBehaviour {
 		stuntScript.PlayWideLegFlipAnimation();
 		SoundFxManager.instance.PlayFlipStuntSound();
 		
-		// Reported as Standard, unlike the other flips, which are reported as Advance.
-		AfterAnimationPerformed( MoveType.Standard , StuntName.WideLegFlip );
+		AfterAnimationPerformed( MoveType.Advance , StuntName.WideLegFlip );
 	}
 	
 	private void AfterAnimationPerformed(MoveType type , StuntName stuntName)

@@ -67,8 +67,8 @@ public class BBTimeManager : MonoBehaviour {
 			timeText.text = "00:0" + timeLeft.ToString();
 		}
 		
-		// Ten seconds left starts the red warning; five repeats the bell; other values under ten
-		// only tick.
+		// Ten seconds left starts the red warning; five repeats the bell; other values from one to
+		// nine only tick.
 		if(timeLeft == 10)
 		{
 			if(Game.isTutorialOn == 1)
@@ -92,7 +92,7 @@ public class BBTimeManager : MonoBehaviour {
 			SoundFxManager.instance.warningBellSound.Play();
 			iTween.PunchScale(timeText.gameObject,new Vector3(0.2f,0.2f,0.2f),0.5f);
 		}
-		else if (timeLeft < 10)
+		else if (timeLeft < 10 && timeLeft > 0)
 		{
 		SoundFxManager.instance.clockTickSound.Play();
 			iTween.PunchScale(timeText.gameObject,new Vector3(0.1f,0.1f,0.1f),0.5f);

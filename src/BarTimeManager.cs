@@ -107,8 +107,8 @@ public class BarTimeManager : MonoBehaviour
 		}
 		
 		
-		// Red colour, bell and last-10 callback fire once at 10; 5 gets a bell, other values under
-		// 10 tick.
+		// Red colour, bell and last-10 callback fire once at 10; 5 gets a bell, other values from
+		// 1 to 9 tick.
 		if(timeLeft == 10)
 		{
 			PlayerUnEvenBar.instance.OnLast10Second();
@@ -129,7 +129,7 @@ public class BarTimeManager : MonoBehaviour
 			// bounce the time text a bit
 			iTween.PunchScale(timeText.gameObject, new Vector3(.2f,.2f,.2f), 0.5f);
 		}
-		else if(timeLeft < 10)
+		else if(timeLeft < 10 && timeLeft > 0)
 		{
 			SoundFxManager.instance.clockTickSound.Play();
 			

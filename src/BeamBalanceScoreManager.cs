@@ -28,11 +28,6 @@ public class BeamBalanceScoreManager : MonoBehaviour
 
     internal void OnTrickPerfromed(MoveType moveType, StuntName stuntName)
     {
-        // A trick within 2 s of the previous one counts as consecutive; each trick restarts the
-        // timer.
-        isConsecutive = true;
-        CancelInvoke("CancleIsConsecutive");
-        Invoke("CancleIsConsecutive", 2f);
         float bareValue = 0;
         float originalityValue = 0;
         float consecutiveValue = 0;
@@ -63,7 +58,7 @@ public class BeamBalanceScoreManager : MonoBehaviour
         if (isConsecutive)
         {
             // Two advanced moves in a row earn 0.2, any other consecutive pair 0.1; e.g. a first
-            // advanced move scores 0.4 + 0.2 + 0.1 = 0.7.
+            // advanced move scores 0.4 + 0.2 = 0.6.
             if (lastMoveType == MoveType.Advance && moveType == MoveType.Advance)
             {
                 consecutiveValue = 0.2f;
@@ -74,6 +69,11 @@ public class BeamBalanceScoreManager : MonoBehaviour
             }
         }
         difficultyScore += bareValue + originalityValue + consecutiveValue;
+        // A trick within 2 s of the previous one counts as consecutive; each trick restarts the
+        // timer.
+        isConsecutive = true;
+        CancelInvoke("CancleIsConsecutive");
+        Invoke("CancleIsConsecutive", 2f);
         lastMoveType = moveType;
     }
 

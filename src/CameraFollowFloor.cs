@@ -43,7 +43,7 @@ public class CameraFollowFloor : MonoBehaviour
 		xPos = targetTransform.position.x + offset.x;
 		yPos = targetTransform.position.y + offset.y;
 		
-		xPos = Mathf.Clamp(targetTransform.position.x, minX, maxX);
+		xPos = Mathf.Clamp(xPos, minX, maxX);
 		yPos = Mathf.Clamp (yPos, minY, maxY);
 		
 		if (Game.gameState == Game.GameState.Finish)

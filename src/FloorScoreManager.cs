@@ -38,7 +38,7 @@ public class FloorScoreManager : MonoBehaviour
 		float valueCombination = GetCombinationValue(stuntIndex);
 		float valueConnection = GetConnectionValue(stuntIndex);
 		
-		// Example: first stunt 7 scores 0.4 + 0.2 + 0.1 = 0.7.
+		// Example: first stunt 7 scores 0.4 + 0.2 = 0.6.
 		difficultyScore += valueDifficulty + valueCombination + valueConnection;
 		FloorGUI.instance.UpdateScoreText();
 	}
@@ -109,13 +109,6 @@ public class FloorScoreManager : MonoBehaviour
 		
 		float valueConnection = 0;
 		
-		// Set just before it is checked, so the linking bonus is always given; the two-second
-		// timer only clears the flag afterwards.
-		isConsecutive = true;
-		
-		CancelInvoke("CancleIsConsecutive");
-		Invoke("CancleIsConsecutive", 2);
-
 		MoveType moveType = MoveType.Standard;
 		if (stuntIndex >= 6)
 		{
@@ -140,6 +133,12 @@ public class FloorScoreManager : MonoBehaviour
 			valueConnection = 0;
 		}
 		
+		// Set after the check, so only a stunt within two seconds of this one is linked.
+		isConsecutive = true;
+		
+		CancelInvoke("CancleIsConsecutive");
+		Invoke("CancleIsConsecutive", 2);
+
 		lastMoveType = moveType;
 		
 		return valueConnection;

@@ -87,7 +87,7 @@ public class FloorTimeManager : MonoBehaviour
 			iTween.PunchScale(timeText.gameObject, new Vector3(0.2f, 0.2f, 0.2f), 0.5f);
 		}
 
-		else if (timeLeft < 10)
+		else if (timeLeft < 10 && timeLeft > 0)
 		{
 			SoundFxManager.instance.clockTickSound.Play();
 			iTween.PunchScale(timeText.gameObject, new Vector3(0.1f, 0.1f, 0.1f), 0.5f);

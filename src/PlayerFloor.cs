@@ -62,8 +62,9 @@ public class PlayerFloor : MonoBehaviour
 		SoundFxManager.instance.playerFallSound.Play();
 		
 		FloorScoreManager.instance.OnFall();
-		// The pending stunt completion is cancelled so it cannot revert the crash pose.
+		// The pending stunt completion and stop are cancelled so they cannot revert the crash pose.
 		CancelInvoke("OnStuntComplete");
+		CancelInvoke("StopPlayer");
 		isDoingStunt = false;
 		PlayerMovementFloor.instance.currentDirection = Vector2.zero;
 		PlayerMovementFloor.instance.targetDirection = Vector2.zero;

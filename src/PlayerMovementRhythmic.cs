@@ -130,6 +130,8 @@ public class PlayerMovementRhythmic : MonoBehaviour
         {
 			targetPos = clickPos + new Vector2(-0.5f, 1.0f);
         }
+		// Kept below the floor's top edge, where ClampPlayerPos lets her reach it.
+		targetPos.y = Mathf.Min(targetPos.y, FloorArea.instance.leftTopCornerPos.y);
 
 		targetDirection = (targetPos - (Vector2)transform.position).normalized;
 		// Speed jumps straight to maxSpeed, with no acceleration.

@@ -24,7 +24,7 @@ public class PlayerSpeedController : MonoBehaviour {
 	
 	private PackedSprite playerImage;
 	
-	public float testingConstantSpeed = 10;
+	public float testingConstantSpeed = 0;
 
     private void Awake ()
 	{
@@ -129,7 +129,7 @@ public class PlayerSpeedController : MonoBehaviour {
 		}
 
 		// A positive testingConstantSpeed overrides all tap logic and fixes the speed; its default
-		// of 10 makes this path active.
+		// of 0 leaves this path off.
 		if(testingConstantSpeed > 0)
 		{
 			justPressed = true;

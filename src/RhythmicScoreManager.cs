@@ -120,12 +120,6 @@ public class RhythmicScoreManager : MonoBehaviour
 	{
         float connection = 0;
 		
-		// Set to true just before it is tested, so the 2 s timer never affects the current trick;
-		// only the previous move type matters.
-		isConsecutive = true;
-		CancelInvoke("CancleIsConsecutive");
-		Invoke("CancleIsConsecutive", 2.0f);
-		
 		MoveType moveType = MoveType.Standard;
 		
 		if(stuntIndex >= 6)
@@ -154,6 +148,11 @@ public class RhythmicScoreManager : MonoBehaviour
 		{
 			connection = 0;
 		}
+		
+		// Set after the check, so only a trick within 2 s of this one is connected.
+		isConsecutive = true;
+		CancelInvoke("CancleIsConsecutive");
+		Invoke("CancleIsConsecutive", 2.0f);
 		
 		lastMoveType = moveType;
 

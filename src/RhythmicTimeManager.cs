@@ -81,7 +81,7 @@ public class RhythmicTimeManager : MonoBehaviour
 			timeText.text = "00:0"+timeLeft.ToString();
 		}
 
-		// At 10 the text turns red; 10 and 5 get the bell, other seconds under 10 tick.
+		// At 10 the text turns red; 10 and 5 get the bell, other seconds from 1 to 9 tick.
 		if(timeLeft == 10)
 		{
 			timeText.renderer.material.color = Color.red;
@@ -93,7 +93,7 @@ public class RhythmicTimeManager : MonoBehaviour
             SoundFxManager.instance.warningBellSound.Play();
             iTween.PunchScale(timeText.gameObject, new Vector3(0.2f, 0.2f, 0.2f), 0.5f);
 		}
-		else if(timeLeft < 10)
+		else if(timeLeft < 10 && timeLeft > 0)
 		{
             SoundFxManager.instance.clockTickSound.Play();
             iTween.PunchScale(timeText.gameObject, new Vector3(0.1f, 0.1f, 0.1f), 0.5f);

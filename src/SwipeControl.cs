@@ -32,9 +32,13 @@ public class SwipeControl : MonoBehaviour {
 		float distance = Vector2.Distance (touchStartingPos, touchEndingPos);
 		float time = touchEndingTime - touchStartingTime;
 		Vector2 vector = touchEndingPos - touchStartingPos;
-		// The angle is measured from the left direction, 0 to 180 and unsigned, so the y
+		if(distance < minDistanceToConsiderSwipe || time > maxTimeToConsiderSwipe)
+		{
+			return;
+		}
+		// The angle is measured from the right direction, 0 to 180 and unsigned, so the y
 		// comparison is what separates up from down.
-		float angle = Vector2.Angle (vector, -Vector2.right);
+		float angle = Vector2.Angle (vector, Vector2.right);
 		
 		if(touchEndingPos.y > touchStartingPos.y)
 		{
@@ -57,7 +61,7 @@ public class SwipeControl : MonoBehaviour {
 			{
 				Swiped(Direction.Right);
 			}
-			else if(angle >= 45+ 22.5f && angle < 135)
+			else if(angle >= 45 && angle < 135)
 			{
 				Swiped(Direction.Down);
 			}

@@ -119,13 +119,13 @@ public class SwipeDetector : MonoBehaviour
 			if(swipeValue > 0.0f)
 			{
 				AnimationCommander.instance.PerformTuckStunt();
-				TutorialScript.instance.HasSwipedOnScreen();
+				if(TutorialScript.instance) TutorialScript.instance.HasSwipedOnScreen();
 				print("Left Swiped");
 			}
 			else if(swipeValue < 0.0f)
 			{
 				AnimationCommander.instance.PerformStretchStunt();
-				TutorialScript.instance.HasSwipedOnScreen();
+				if(TutorialScript.instance) TutorialScript.instance.HasSwipedOnScreen();
 				print("Right Swiped");
 			}
 		}
@@ -144,7 +144,7 @@ public class SwipeDetector : MonoBehaviour
 				if(StuntButtonsPanelScript.isAdvanceTricksAvailable)
 				{
 					AnimationCommander.instance.PerformTwistStunt();
-					TutorialScript.instance.HasSwipedOnScreen();
+					if(TutorialScript.instance) TutorialScript.instance.HasSwipedOnScreen();
 					print("Up Swiped");
 				}
 				else
@@ -152,7 +152,7 @@ public class SwipeDetector : MonoBehaviour
 					if((Game.gameType!=Game.GameType.BeamBalance) || PlayerScript.instance.playerState==PlayerScript.PlayerState.HasJumpedFromSaddle)
 					{
 						AnimationCommander.instance.PerformTuckStunt();
-						TutorialScript.instance.HasSwipedOnScreen();
+						if(TutorialScript.instance) TutorialScript.instance.HasSwipedOnScreen();
 					}
 				}
 			}
@@ -161,7 +161,7 @@ public class SwipeDetector : MonoBehaviour
 				if(StuntButtonsPanelScript.isAdvanceTricksAvailable)
 				{
 					AnimationCommander.instance.PerformWideLegStunt();
-					TutorialScript.instance.HasSwipedOnScreen();
+					if(TutorialScript.instance) TutorialScript.instance.HasSwipedOnScreen();
 					print("Down Swiped");
 				}
 				else
@@ -169,7 +169,7 @@ public class SwipeDetector : MonoBehaviour
 					if((Game.gameType!=Game.GameType.BeamBalance) || PlayerScript.instance.playerState==PlayerScript.PlayerState.HasJumpedFromSaddle)
 					{
 						AnimationCommander.instance.PerformStretchStunt();
-						TutorialScript.instance.HasSwipedOnScreen();
+						if(TutorialScript.instance) TutorialScript.instance.HasSwipedOnScreen();
 					}
 				}
 			}

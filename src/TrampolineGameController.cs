@@ -467,6 +467,8 @@ public class TrampolineGameController : MonoBehaviour
 				canDoTricks = false;
 				
 				GameIsFinished();
+				
+				return;
 			}
 		}
 		
@@ -514,6 +516,8 @@ public class TrampolineGameController : MonoBehaviour
 				canDoTricks = false;
 				
 				GameIsFinished();
+				
+				return;
 			}
 			// if player pressed tricks, this is crash case
 			else

@@ -37,11 +37,6 @@ public class TrampolineScoreManager : MonoBehaviour
 	/// </summary>
 	internal void OnTrickPerfromed(MoveType moveType, StuntName stuntName)
 	{
-		isConsecutive = true;
-		CancelInvoke("CancleIsConsecutive");
-		// The streak window is 2 s from the latest trick, as each trick restarts the timer.
-		Invoke("CancleIsConsecutive", 2);
-		
 		float basicValue = 0;
 		float repetationValue = 0;
 		float consectiveValue = 0;
@@ -91,6 +86,11 @@ public class TrampolineScoreManager : MonoBehaviour
 		}
 		
 		difficultyScore += basicValue + repetationValue + consectiveValue;
+		
+		isConsecutive = true;
+		CancelInvoke("CancleIsConsecutive");
+		// The streak window is 2 s from the latest trick, as each trick restarts the timer.
+		Invoke("CancleIsConsecutive", 2);
 		
 		lastMoveType  = moveType;
 	}

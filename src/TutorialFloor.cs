@@ -239,15 +239,16 @@ public class TutorialFloor : MonoBehaviour
 			break;
 			
 			case 2:
+			ShowTutorialOffInstruction();
+			break;
+			
+			case 3:
 			Game.isTutorialOn=0;
 			
 			GameFloorStats.tutorialPlayed=1;
 			Game.SaveGameSettings();
 			GameUIController.instance.RestartButtonClicked();
 			
-			break;
-			
-			case 3:
 			break;
 			
 			

@@ -94,6 +94,7 @@ public class TutorialRhythmic : MonoBehaviour {
 	internal void ShowNewMoveInstruction(){
 		SoundFxManager.instance.popupChangeSound.Play();
 		stuntHand.SetActive(false);
+		instructionStuffs.localPosition=new Vector3(2.7f,0.6f,0);
 		iTween.ScaleFrom(instructionStuffs.gameObject, Vector3.zero, 1);
 		instructionText.text="A NEW MOVE WILL DISPLAY \nFOR YOU TO PERFORM.";
 		Invoke("ShowTimeInstruction",4);
@@ -131,7 +132,8 @@ public class TutorialRhythmic : MonoBehaviour {
 		instructionIndex++;
 		collider.enabled=false;
 		if(instructionIndex==1){ShowTapToMoveInstruction();} 
-		else if(instructionIndex==2){
+		else if(instructionIndex==2){ShowTutorialOffInstruction();}
+		else if(instructionIndex==3){
 			// Both flags are cleared and saved before the restart, so the reload does not start
 			// the tutorial again.
 			Game.isTutorialOn=0;

@@ -261,8 +261,8 @@ public class TutorialUnEvenBar : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The first tap after the welcome shows the grab step; the second, after the closing message,
-	/// ends the tutorial and restarts.
+	/// The first tap after the welcome shows the grab step; the second, on the time message, shows
+	/// the closing message; the third ends the tutorial and restarts.
 	/// </summary>
 	private void OnMouseDown()
 	{
@@ -275,6 +275,9 @@ public class TutorialUnEvenBar : MonoBehaviour
 				ShowGrabBarInstruction();
 			break;
 			case 2 :
+				ShowTutorialOffInstruction();
+			break;
+			case 3 :
 				Game.isTutorialOn = 0 ;
 				GameUnEvenBarStats.tutorialPlayed = 1 ;
 				Game.SaveGameSettings () ;

@@ -89,11 +89,6 @@ public class UnEvenBarScoreManager : MonoBehaviour
 	float GetConnectionValue (int stuntIndex)
 	{
 		float consecutivityValue = 0;
-		// The flag is set to true just before the check below, so the check always passes here.
-		// The 2-second timer only clears it for later reads.
-		isConsecutive = true;
-		CancelInvoke ("CancleIsConsecutive");
-		Invoke ("CancleIsConsecutive", 2);
 		
 		MoveType thisMoveType = MoveType.Standard;
 		
@@ -112,6 +107,11 @@ public class UnEvenBarScoreManager : MonoBehaviour
 		// MoveType.None.
 		if (lastMoveType == MoveType.None)
 			consecutivityValue = 0;
+		
+		// Set after the check, so only a trick within 2 seconds of this one is connected.
+		isConsecutive = true;
+		CancelInvoke ("CancleIsConsecutive");
+		Invoke ("CancleIsConsecutive", 2);
 		
 		lastMoveType = thisMoveType;
 		

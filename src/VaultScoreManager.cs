@@ -30,12 +30,6 @@ public class VaultScoreManager : MonoBehaviour {
 	/// </summary>
 	internal void OnTrickPerfromed(MoveType moveType , StuntName stuntName)
 	{
-		// Set before scoring, so every trick gets a consecutive bonus; the 2 s timer that clears
-		// it is restarted on each trick.
-		isConsecutive = true;
-		CancelInvoke("CancleIsConsecutive");
-		Invoke("CancleIsConsecutive" , 2);
-		
 		float difficultyValue = 0f;
 		float tricksPerformedValue = 0f;
 		float consecutiveValue = 0f;
@@ -83,6 +77,12 @@ public class VaultScoreManager : MonoBehaviour {
 		}
 		
 		difficultyScore = difficultyScore + difficultyValue + tricksPerformedValue + consecutiveValue;
+		
+		// Set after scoring, so only a trick within 2 s of this one gets a consecutive bonus; the
+		// timer that clears it is restarted on each trick.
+		isConsecutive = true;
+		CancelInvoke("CancleIsConsecutive");
+		Invoke("CancleIsConsecutive" , 2);
 		
 		lastMoveType = moveType;
 	}

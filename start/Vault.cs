@@ -19,8 +19,7 @@ public static partial class Scenes
 	static void RunUpPlayer(GameObject root)
 	{
 		Add<PlayerScript>(root);
-		// testingConstantSpeed 0: the real tap-to-run, not a fixed test speed.
-		Add<PlayerSpeedController>(root).testingConstantSpeed = 0;
+		Add<PlayerSpeedController>(root);
 		// A zero-time initial rotation would snap; half a second turns the gymnast as the other legs do.
 		Add<JumpScript>(root).timeForInitialRotation = 0.5f;
 		Add<AnimationCommander>(root);

@@ -25,14 +25,14 @@ public class BeamTests
 	public void TwoRoundsOnTheBeamScoreAndEndOnThePodium()
 	{
 		var run = Beam().Play(Round());
-		Assert.Contains("Difficulty 1: 0.8", run.After("show"));
+		Assert.Contains("Difficulty 1: 0.6", run.After("show"));
 		Assert.Contains("Execution 1: 10", run.After("show"));
 		Assert.Contains("Penalty 1: 0", run.After("show"));
-		Assert.Contains("Total 1: 10.8", run.After("show"));
+		Assert.Contains("Total 1: 10.6", run.After("show"));
 		run.Play(new[] { "tap \"Score Continue\"", "wait 0.5" }.Then(Round()));
-		Assert.Contains("Average: 10.8", run.After("show"));
+		Assert.Contains("Average: 10.6", run.After("show"));
 		run.Play("tap \"Score Continue\"", "wait 3", "show");
-		Assert.Contains("Score: 10.8", run.After("show"));
+		Assert.Contains("Score: 10.6", run.After("show"));
 	}
 
 	[Fact]
@@ -113,6 +113,6 @@ public class BeamTests
 		Assert.Contains("Penalty 1: 0", perfect.After("show"));
 
 		var tricks = Beam(GlobalObject.beamBalanceTricksInAppIdentifier).Play(RunUp(6).Then("tap \"Hand Jump Button\"", "wait 2.5").Then(Balance(20)).Then("wait 0.3", Up, "wait 0.3", "swipe \"Swipe Detector\" 480 480 480 160", "wait 0.1"));
-		Assert.Equal(0.5f, tricks.Get(() => BeamBalanceScoreManager.instance.difficultyScore), 3);
+		Assert.Equal(0.4f, tricks.Get(() => BeamBalanceScoreManager.instance.difficultyScore), 3);
 	}
 }

@@ -18,10 +18,10 @@ public class FloorTests
 	public void TwoRoutinesScoreAndEndOnThePodium()
 	{
 		var run = Floor().Play(Routine);
-		Assert.Contains("Difficulty 1: 1.7", run.After("show"));
+		Assert.Contains("Difficulty 1: 1.6", run.After("show"));
 		Assert.Contains("Execution 1: 9.7", run.After("show"));
 		Assert.Contains("Penalty 1: 0.1", run.After("show"));
-		Assert.Contains("Total 1: 11.3", run.After("show"));
+		Assert.Contains("Total 1: 11.2", run.After("show"));
 		run.Play(new[] { "tap \"Score Continue\"", "wait 0.5" }.Then(Routine));
 		Assert.Contains("Average:", run.After("show"));
 		run.Play("tap \"Score Continue\"", "wait 3", "show");
@@ -32,14 +32,14 @@ public class FloorTests
 	public void StuntsScoreByDifficultyRepeatVarietyAndConnection()
 	{
 		var run = Floor(GlobalObject.floorTricksInAppIdentifier).Play("tap \"Floor Input\" 200 300", "wait 0.3", "tap \"Stunt 7\"", "wait 0.1");
-		Assert.Equal(0.7f, run.Get(() => FloorScoreManager.instance.difficultyScore), 3);
+		Assert.Equal(0.6f, run.Get(() => FloorScoreManager.instance.difficultyScore), 3);
 		run.Play("wait 1.1", "tap \"Stunt 7\"", "wait 1.1");
-		Assert.Equal(1.1f, run.Get(() => FloorScoreManager.instance.difficultyScore), 3);
+		Assert.Equal(1f, run.Get(() => FloorScoreManager.instance.difficultyScore), 3);
 		run.Play("tap \"Floor Input\" 900 300", "wait 0.1", "tap \"Stunt 7\"", "wait 1.1");
-		Assert.Equal(1.3f, run.Get(() => FloorScoreManager.instance.difficultyScore), 3);
-		run.Play("tap \"Stunt 1\"", "wait 0.1", "show");
-		Assert.Equal(1.8f, run.Get(() => FloorScoreManager.instance.difficultyScore), 3);
-		Assert.Contains("Score: 1.8", run.After("show"));
+		Assert.Equal(1.2f, run.Get(() => FloorScoreManager.instance.difficultyScore), 3);
+		run.Play("tap \"Stop Button\"", "wait 2", "tap \"Floor Input\" 200 300", "wait 0.3", "tap \"Stunt 1\"", "wait 0.1", "show");
+		Assert.Equal(1.6f, run.Get(() => FloorScoreManager.instance.difficultyScore), 3);
+		Assert.Contains("Score: 1.6", run.After("show"));
 	}
 
 	[Fact]
@@ -48,7 +48,7 @@ public class FloorTests
 		var run = Floor().Play("tap \"Floor Input\" 200 300", "wait 0.1", "tap \"Stop Button\"", "wait 0.1", "tap \"Stunt 1\"", "wait 0.1");
 		Assert.Equal(0f, run.Get(() => FloorScoreManager.instance.difficultyScore));
 		run.Play("tap \"Floor Input\" 200 300", "wait 0.3", "tap \"Stunt 1\"", "wait 0.3", "tap \"Stunt 2\"", "tap \"Floor Input\" 900 300", "wait 0.1");
-		Assert.Equal(0.5f, run.Get(() => FloorScoreManager.instance.difficultyScore), 3);
+		Assert.Equal(0.4f, run.Get(() => FloorScoreManager.instance.difficultyScore), 3);
 		Assert.True(run.Get(() => PlayerMovementFloor.instance.targetDirection.x) < 0);
 	}
 
@@ -56,9 +56,10 @@ public class FloorTests
 	public void TheTutorialTeachesMovingStoppingAndStuntsAndRestarts()
 	{
 		var run = new Run().Play("wait 1", "load Floor", "wait 2.5", "show", "tap Tutorial", "wait 1", "tap \"Floor Input\" 300 300", "wait 3.5",
-			"tap \"Stop Button\"", "wait 1.5", "tap \"Floor Input\" 700 300", "wait 0.3", "tap \"Stunt 2\"", "wait 6.5", "show", "tap Tutorial", "wait 1.5", "show");
+			"tap \"Stop Button\"", "wait 1.5", "tap \"Floor Input\" 700 300", "wait 0.3", "tap \"Stunt 2\"", "wait 6.5", "show", "tap Tutorial", "wait 2.5", "show", "tap Tutorial", "wait 1.5", "show");
 		Assert.Contains("Welcome to Floor Routine", run.Output);
 		Assert.Contains("You have 30 seconds", run.Output);
+		Assert.Contains("Tutorial will now OFF", run.Output);
 		Assert.Contains("Floor%20Tutorial%20Played\t1", run.Prefs);
 		Assert.Equal(0, run.Get(() => Game.isTutorialOn));
 		Assert.DoesNotContain("Instruction", run.After("show"));

@@ -18,9 +18,9 @@ public class RhythmicTests
 	{
 		var run = Rhythmic().Play(Routine);
 		Assert.Contains("sprite Stunt Icon: Stunt 4", run.Output);
-		Assert.Contains("Difficulty 1: 0.5", run.After("show"));
+		Assert.Contains("Difficulty 1: 0.4", run.After("show"));
 		Assert.Contains("Execution 1: 7.9", run.After("show"));
-		Assert.Contains("Total 1: 8.4", run.After("show"));
+		Assert.Contains("Total 1: 8.3", run.After("show"));
 		run.Play(new[] { "tap \"Score Continue\"", "wait 0.5" }.Then(Routine));
 		Assert.Contains("Average:", run.After("show"));
 		run.Play("tap \"Score Continue\"", "wait 3", "show");
@@ -39,7 +39,7 @@ public class RhythmicTests
 		var cost = before - run.Get(() => RhythmicScoreManager.instance.executionScore);
 		Assert.InRange(cost, 0.09f, 0.41f);
 		run.Play("tap \"Floor Input\" 314 241", "wait 1.2", "tap \"Stunt 4\"", "wait 0.1");
-		Assert.Equal(0.5f, run.Get(() => RhythmicScoreManager.instance.difficultyScore), 3);
+		Assert.Equal(0.4f, run.Get(() => RhythmicScoreManager.instance.difficultyScore), 3);
 	}
 
 	[Fact]
@@ -50,14 +50,17 @@ public class RhythmicTests
 		Assert.Contains("sprite Stunt Icon: Stunt 4 at 314 369", run.After("show"));
 		run.Play("tap \"Floor Input\" 314 241", "wait 1.2", "show");
 		Assert.Contains("sprite Circle [green] at", run.After("show"));
+		run.Play("tap \"Floor Input\" 480 620", "wait 5", "show");
+		Assert.DoesNotContain("Image: Run", run.After("show"));
 	}
 
 	[Fact]
 	public void TheTutorialTeachesTheIndicatorAndRestarts()
 	{
 		var run = new Run().Play("wait 1", "load Rhythmic", "wait 2.5", "tap Tutorial", "wait 1", "tap \"Floor Input\" 416 224", "wait 3", "show", "tap \"Stunt 2\"", "wait 7.5",
-			"tap Tutorial", "wait 1.5");
+			"tap Tutorial", "wait 2.5", "show", "tap Tutorial", "wait 1.5");
 		Assert.Contains("TAP ON THE DISPLAYED", run.Output);
+		Assert.Contains("Tutorial will now OFF", run.Output);
 		Assert.Contains("Trying to Invoke method: TutorialRhythmic.ShowPositionInstruction", run.Output);
 		Assert.Contains("Rhythmic%20Tutorial%20Played\t1", run.Prefs);
 		Assert.Equal(0, run.Get(() => Game.isTutorialOn));

@@ -22,15 +22,15 @@ public class TrampolineTests
 		var run = Trampoline().Play(Round());
 		var first = run.After("show");
 		Assert.Contains("Jump Count: Jump : 15/15", first);
-		Assert.Contains("Difficulty 1: 3.2", first);
+		Assert.Contains("Difficulty 1: 2.2", first);
 		Assert.Contains("Execution 1: 4.8", first);
 		Assert.Contains("Penalty 1: 0", first);
-		Assert.Contains("Total 1: 8", first);
+		Assert.Contains("Total 1: 7\n", first);
 		run.Play(new[] { "tap \"Score Continue\"", "wait 0.5" }.Then(Round()));
-		Assert.Contains("Total 2: 8", run.After("show"));
-		Assert.Contains("Average: 8", run.After("show"));
+		Assert.Contains("Total 2: 7.2", run.After("show"));
+		Assert.Contains("Average: 7.1", run.After("show"));
 		run.Play("tap \"Score Continue\"", "wait 3", "show");
-		Assert.Contains("Score: 8", run.After("show"));
+		Assert.Contains("Score: 7.1", run.After("show"));
 	}
 
 	[Fact]
@@ -68,8 +68,8 @@ public class TrampolineTests
 		var run = new Run().Play(new[] { "wait 1", "load Trampoline", "wait 0.3", "show" }
 			.Then(Repeat(3, "tap \"Jump Button\"", "wait 1.2", Swipe, "wait 1.5")).Then("tap \"Landing Button\"", "wait 3", "show"));
 		Assert.Contains("Tap on Jump Button", run.Output);
-		Assert.Contains("Difficulty 1: 1.1", run.After("show"));
-		Assert.Contains("Total 1: 11.1", run.After("show"));
+		Assert.Contains("Difficulty 1: 1\n", run.After("show"));
+		Assert.Contains("Total 1: 11\n", run.After("show"));
 		Assert.Contains("Trampoline%20Tutorial%20Played\t1", run.Prefs);
 	}
 
@@ -107,7 +107,7 @@ public class TrampolineTests
 		var centred = Trampoline(GlobalObject.trampolineAutoCenterInAppIdentifier).Play(drift).Get(() => PlayerScript.instance.transform.position.x);
 		Assert.True(centred > Trampoline().Play(drift).Get(() => PlayerScript.instance.transform.position.x) + 0.5f);
 
-		var tricks = Trampoline(GlobalObject.trampolineTricksInAppIdentifier).Play("tap \"Jump Button\"", "wait 0.35", "tap \"Tuck Flip\"", "wait 0.1");
-		Assert.Equal(0.7f, tricks.Get(() => TrampolineScoreManager.instance.difficultyScore), 3);
+		var tricks = Trampoline(GlobalObject.trampolineTricksInAppIdentifier).Play("tap \"Jump Button\"", "wait 0.35", "tap \"Wide Leg Flip\"", "wait 0.1");
+		Assert.Equal(0.6f, tricks.Get(() => TrampolineScoreManager.instance.difficultyScore), 3);
 	}
 }

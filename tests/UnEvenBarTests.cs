@@ -19,11 +19,11 @@ public class UnEvenBarTests
 	{
 		var run = Bars().Play(Routine);
 		var onBar = run.Output.Substring(run.Output.IndexOf("> show"));
-		Assert.Contains("Score: 10.5", onBar);
-		Assert.Contains("Difficulty 1: 1.2", run.After("show"));
+		Assert.Contains("Score: 10.4", onBar);
+		Assert.Contains("Difficulty 1: 1.1", run.After("show"));
 		Assert.Contains("Execution 1: 9.3", run.After("show"));
 		Assert.Contains("Penalty 1: 0", run.After("show"));
-		Assert.Contains("Total 1: 10.5", run.After("show"));
+		Assert.Contains("Total 1: 10.4", run.After("show"));
 		run.Play(new[] { "tap \"Score Continue\"", "wait 0.5" }.Then(Routine));
 		Assert.Contains("Average:", run.After("show"));
 		run.Play("tap \"Score Continue\"", "wait 3", "show");

@@ -34,23 +34,23 @@ public class VaultTests
 	{
 		var run = Vault().Play(Attempt("Hand Jump Button", 6, true, Up));
 		var first = run.After("show");
-		Assert.Contains("Difficulty 1: 1.2", first);
+		Assert.Contains("Difficulty 1: 1\n", first);
 		Assert.Contains("Execution 1: 3.1", first);
 		Assert.Contains("Penalty 1: 0", first);
-		Assert.Contains("Total 1: 4.3", first);
+		Assert.Contains("Total 1: 4.1", first);
 		Assert.DoesNotContain("Total 2", first);
 		run.Play(new[] { "tap \"Score Continue\"", "wait 0.5" }.Concat(Attempt("Normal Jump Button", 6, true, Up, Right)).ToArray());
 		var second = run.After("show");
 		Assert.Contains("Attempt: Second Attempt", second);
-		Assert.Contains("Difficulty 2: 2.2", second);
-		Assert.Contains("Total 2: 5.3", second);
-		Assert.Contains("Average: 4.8", second);
+		Assert.Contains("Difficulty 2: 2\n", second);
+		Assert.Contains("Total 2: 5.1", second);
+		Assert.Contains("Average: 4.6", second);
 		Assert.Contains("button Retry 1", second);
 		Assert.DoesNotContain("button Retry 2", second);
 		run.Play("tap \"Score Continue\"", "wait 3", "show", "tap \"Podium Main Menu\"", "wait 1.5", "tap \"Purchase Buy\"", "tap \"Purchase Continue\"", "wait 1");
 		Assert.Contains("[store] purchase asked", run.After("tap \"Purchase Buy\""));
 		Assert.Contains("Name: McKayla", run.After("show"));
-		Assert.Contains("Score: 4.8", run.After("show"));
+		Assert.Contains("Score: 4.6", run.After("show"));
 		Assert.Contains("[scene] Main Menu", run.After("tap \"Purchase Continue\""));
 	}
 
@@ -60,7 +60,7 @@ public class VaultTests
 		var run = Vault().Play(Attempt(swipes: Up)).Play(new[] { "tap \"Score Continue\"", "wait 0.5" }.Concat(Attempt(swipes: Up)).ToArray());
 		run.Play("tap \"Score Continue\"", "wait 3", "tap \"Podium Restart\"", "wait 1.5", "tap \"Purchase Continue\"", "wait 1", "show");
 		Assert.Contains("Attempt: First Attempt", run.After("show"));
-		Assert.Equal(4.3f, run.Relaunch().Play("wait 1").Get(() => GameVaultStats.playersBestScore[1]));
+		Assert.Equal(4.1f, run.Relaunch().Play("wait 1").Get(() => GameVaultStats.playersBestScore[1]));
 	}
 
 	[Fact]
@@ -78,7 +78,7 @@ public class VaultTests
 	{
 		var run = Vault().Play(Attempt(land: false, swipes: Up));
 		Assert.Contains("Penalty 1: 0.1", run.After("show"));
-		Assert.Contains("Total 1: 4.2", run.After("show"));
+		Assert.Contains("Total 1: 4\n", run.After("show"));
 		run = Vault().Play(RunUp(6).Concat(new[] { "tap \"Hand Jump Button\"", "wait 1.5", "down \"Landing Button\"", "wait 2", "swipe \"Swipe Detector\" " + Up, "wait 5", "show" }).ToArray());
 		Assert.Contains("Penalty 1: 0.1", run.After("show"));
 	}
@@ -175,6 +175,6 @@ public class VaultTests
 	{
 		var run = Vault(GlobalObject.vaultTricksInAppIdentifier).Play(RunUp(6).Concat(new[] { "tap \"Hand Jump Button\"", "wait 1.5", "tap \"Tuck Flip\"", "wait 0.8", "tap \"Twist Flip\"", "wait 0.8",
 			"down \"Landing Button\"", "wait 1", "up \"Landing Button\"", "wait 5", "show" }).ToArray());
-		Assert.Contains("Difficulty 1: 3.2", run.After("show"));
+		Assert.Contains("Difficulty 1: 3\n", run.After("show"));
 	}
 }
