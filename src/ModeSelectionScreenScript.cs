@@ -193,10 +193,8 @@ public class ModeSelectionScreenScript : MonoBehaviour {
 		iTween.Defaults.easeType = iTween.EaseType.spring;
         iTween.MoveFrom(eventImage.gameObject, eventImage.transform.position - new Vector3(3, 0, 0), 1.5f);
         iTween.MoveFrom(competitionButton.gameObject, competitionButton.transform.position + new Vector3(3, 0, 0), 1.5f);        
-        // These start offsets come from the competition button's position, not from each item's
-        // own position.
-        iTween.MoveFrom(endlessStuffs.gameObject, competitionButton.transform.position + new Vector3(3, 0, 0), 1.5f); 
-        iTween.MoveFrom(awesomeMovesButton.gameObject, competitionButton.transform.position + new Vector3(3, 0, 0), 1.5f);
+        iTween.MoveFrom(endlessStuffs.gameObject, endlessStuffs.transform.position + new Vector3(3, 0, 0), 1.5f); 
+        iTween.MoveFrom(awesomeMovesButton.gameObject, awesomeMovesButton.transform.position + new Vector3(3, 0, 0), 1.5f);
         yield return new WaitForSeconds(0.1f);
 	}
 	

@@ -14,7 +14,7 @@ public class NativeAlertManager : MonoBehaviour
 	
 	internal static string _functionToInvoke=string.Empty;
 	
-	void Start ()
+	void OnEnable ()
 	{
 	 	instance=this;
 		EtceteraAndroidManager.alertButtonClickedEvent += OnAlertButtonClicked;

@@ -320,12 +320,12 @@ public class TTCommon : MonoBehaviour
 
 		IPsdkBanners banners = PSDKMgr.Instance.GetBannersService();
 
-		// The flag is cleared only when the banner was actually active, so a banner hidden by the
-		// PSDK itself leaves the flag set.
+		// Hide is asked only of an active banner; the flag is cleared even when the PSDK hid the
+		// banner itself, so the next ShowBannerAds shows it again.
 		if(_isBannerShown && banners != null && banners.IsActive()) {
 			PSDKMgr.Instance.GetBannersService().Hide();
-			_isBannerShown = false;
 		}
+		_isBannerShown = false;
 	}
 
 	/// <summary>

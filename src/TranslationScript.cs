@@ -29,7 +29,7 @@ public class TranslationScript : MonoBehaviour {
 		// Converted once to radians and negated, so the set angle runs clockwise.
 		angle = Mathf.Deg2Rad * angle * -1;
 		
-		if (Random.value < 0.5) { direction = -direction; }
+		if (randomDirection && Random.value < 0.5) { direction = -direction; }
 		radius = Random.Range(0.1f, distance*0.9f);
 	}
 	

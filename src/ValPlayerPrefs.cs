@@ -45,7 +45,14 @@ public sealed class ValPlayerPrefs
 
     static ValPlayerPrefs()
     {
-        LoadPermanentEntries();
+        try
+        {
+            LoadPermanentEntries();
+        }
+        catch (System.Exception e)
+        {
+            Debug.LogError(LogOutputPrefix + "Permanent entries file could not be read. Permanent entry load skipped. " + e.Message);
+        }
     }
 
     #region private methods
