@@ -37,9 +37,9 @@ public class CameraFollowScript : MonoBehaviour {
 
 		targetTransform = GameObject.Find("Player").transform;
 
-		playerScript = targetTransform.GetComponent<PlayerScript>() as PlayerScript;
+		playerScript = targetTransform.GetComponent<PlayerScript>();
 
-		playerSpeedController = playerScript.GetComponent<PlayerSpeedController>() as PlayerSpeedController;
+		playerSpeedController = playerScript.GetComponent<PlayerSpeedController>();
 	}
 	
 	private void Update ()

@@ -88,7 +88,7 @@ public class PlayerUnEvenBar  : MonoBehaviour
 	private void UpdateAnimationFrameRate(string name)
 	{
 		float curSpeed = PlayerSpin.instance.speed ;
-		float frameRate = (float)curSpeed * 3f;
+		float frameRate = curSpeed * 3f;
 		frameRate = Mathf.Min (10f,frameRate);
 		playerImage.GetAnim(name).framerate = frameRate;
 	}

@@ -47,7 +47,7 @@ public class PositionIndicator : MonoBehaviour
 	{
 		// The player's point is lifted one unit before measuring, and the Vector2 conversion drops
 		// z, so only x/y distance counts against the 1.5 radius.
-		this.playerdistance = Vector2.Distance(PlayerRhythmic.instance.transform.position + new Vector3(0f, 1f, 0f), (Vector2)base.transform.position);
+		this.playerdistance = Vector2.Distance(PlayerRhythmic.instance.transform.position + new Vector3(0f, 1f, 0f), base.transform.position);
 		if (this.playerdistance < 1.5f)
 		{
 			this.isPlayerOnIndicator = true;
@@ -98,7 +98,7 @@ public class PositionIndicator : MonoBehaviour
 		{
 			// Missing the move costs 0.1 to 0.4: int Range(1, 5) excludes 5, so it yields 1..4,
 			// divided by 10.
-			RhythmicScoreManager.instance.executionScore -= (float)UnityEngine.Random.Range(1, 5) / 10f;
+			RhythmicScoreManager.instance.executionScore -= UnityEngine.Random.Range(1, 5) / 10f;
 		}
 		this.movePerformed = false;
 		RhythmicGameController.instance.currentStuntIndex = UnityEngine.Random.Range(0, 12);
